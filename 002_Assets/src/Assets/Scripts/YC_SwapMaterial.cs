@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class YC_SwapMaterial : MonoBehaviour
+{
+	public Material SwapTarget;
+	
+	public void SwapMaterial()
+	{
+		renderer.material = SwapTarget;
+	}
+}

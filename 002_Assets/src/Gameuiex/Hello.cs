@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Hello : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	}
+
+	void OnGUI(){
+	}
+}
