@@ -13,6 +13,10 @@ namespace DFHost
 			Scene("DF_Loading", LoadingScene);
 			Scene("DF_Story", Story);
 			Scene("DF_Credit", Credit);
+			Scene("Start", Title);
+			Scene("DF_StoryView", FirstStory);
+			Scene("DF_ClearScene", ClearScene);
+			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 
 		static void Scene(string name, Action build)
@@ -33,6 +37,68 @@ namespace DFHost
 		static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
 		static Camera MainCamera() { return Add<Camera>("Main Camera"); }
+
+		/// <summary>The camera of a scene that uses the save data: DF_SceneCheck makes the DF_DataBase when there is none.</summary>
+		static Camera SceneCamera()
+		{
+			Camera camera = MainCamera();
+			camera.gameObject.AddComponent<DF_SceneCheck>();
+			return camera;
+		}
+
+		static GameObject Blank(string name) { return Asset(() => new GameObject(name)); }
+
+		/// <summary>Resources "DF_DataBase": the save data, its item art and the invaders' effects.</summary>
+		static GameObject DataBase()
+		{
+			DF_DataBase db = Add<DF_DataBase>("DF_DataBase");
+			db.ItemIconList = new Texture[25];
+			db.WeaponModelList = new[] { Blank("Weapon11"), Blank("Weapon12"), Blank("Weapon13") };
+			db.Eff_ItemDrop01 = Blank("Eff_ItemDrop01");
+			db.Eff_ItemDrop02 = Blank("Eff_ItemDrop02");
+			db.Eff_Res1 = Blank("Eff_Res1");
+			db.Eff_Res2 = Blank("Eff_Res2");
+			db.Eff_Speedy = Blank("Eff_Speedy");
+			db.Eff_Split = Blank("Eff_Split");
+			db.Eff_Sturn = Blank("Eff_Sturn");
+			db.Eff_Warp1 = Blank("Eff_Warp1");
+			db.Eff_Warp2 = Blank("Eff_Warp2");
+			Art.FillTree(db.gameObject);
+			return db.gameObject;
+		}
+
+		static void Title()
+		{
+			Camera camera = SceneCamera();
+			camera.orthographic = true;
+			AudioSource music = camera.gameObject.AddComponent<AudioSource>();
+			music.clip = new AudioClip { name = "Start.BGM" };
+			music.loop = true;
+			DF_StartScene title = camera.gameObject.AddComponent<DF_StartScene>();
+			title.MyCamera = camera;
+			title.MySndSource = Add<AudioSource>("Sound");
+			title.MySndSource.playOnAwake = false;
+			title.m_btnSound = new GUIStyle[2];
+			title.m_btnEffect = new GUIStyle[2];
+			Add<MobageLoginCheck>("MobageLogin");
+		}
+
+		static void FirstStory()
+		{
+			SceneCamera();
+			GameObject go = new GameObject("Story");
+			DF_FirstStory story = go.AddComponent<DF_FirstStory>();
+			story.MyViewer = StoryViewer(go, 6);
+			story.Loading = LoadingPrefab();
+		}
+
+		static void ClearScene()
+		{
+			SceneCamera();
+			DF_ClearScene clear = Add<DF_ClearScene>("ClearScene");
+			clear.PicList = new Texture2D[4];
+			clear.Loading = LoadingPrefab();
+		}
 
 		/// <summary>The Loading animation prefab: eight frames, one a second.</summary>
 		static GameObject LoadingPrefab()

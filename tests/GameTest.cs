@@ -12,24 +12,33 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	readonly string m_Save = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N") + ".json");
+	readonly TextWriter m_Out = Console.Out;
+	/// <summary>What the game printed (Debug.Log).</summary>
+	protected readonly StringWriter Log = new StringWriter();
 
 	protected GameTest()
 	{
 		PlayerPrefs.FilePath = m_Save;
+		Console.SetOut(Log);
 		Shell.Setup();
 	}
 
-	public void Dispose() { File.Delete(m_Save); }
+	public void Dispose() { Console.SetOut(m_Out); File.Delete(m_Save); }
+
+	/// <summary>The scene was loaded, or asked for while it is not registered yet.</summary>
+	protected static bool Reached(string scene) { return Engine.LoadedScene == scene || Engine.Errors.Any(e => e.Contains("'" + scene + "'")); }
+	protected static DF_DataBase DB { get { return Get<DF_DataBase>("DF_DataBase"); } }
 
 	protected static void Start(string scene) { Shell.Start(scene); }
 	protected static void Run(params string[] commands) { foreach (string c in commands) Shell.Run(c); }
 	protected static void Wait(float seconds) { Shell.Frames((int)Math.Round(seconds / 0.02f)); }
 	protected static T Get<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }
 	protected static bool Shows(string image) { return GUI.Calls.Any(c => c.Image == image && c.Alpha > 0); }
-	protected static GuiCall Find(string image) { return GUI.Calls.FirstOrDefault(c => c.Image == image); }
-	protected static void Click(string button)
+	protected static GuiCall Find(string image, int index = 0) { return GUI.Calls.Where(c => c.Image == image).ElementAtOrDefault(index); }
+	/// <summary>Clicks the middle of the button (the index-th of that look), then runs a frame so the screen shows the result.</summary>
+	protected static void Click(string button, int index = 0)
 	{
-		GuiCall b = Find(button);
+		GuiCall b = Find(button, index);
 		Assert.True(b != null, button + " is not on screen");
 		Run("click " + (b.Rect.x + b.Rect.width / 2) + " " + (b.Rect.y + b.Rect.height / 2), "wait 1");
 	}

@@ -16,7 +16,7 @@ public class StoryTests : GameTest
 	public void LoadingScreenWithNoSceneNamedLoadsTheTitle()
 	{
 		Start("DF_Loading");
-		Assert.Contains(Engine.Errors, e => e.Contains("'Start'"));
+		Assert.Equal("Start", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -49,8 +49,7 @@ public class StoryTests : GameTest
 		for (int i = 0; i < 5; i++) Click("DF_Story_Menu.btnNext");
 		Assert.False(Shows("DF_Story_Menu.btnNext"));
 		Click("DF_Story_Menu.btnTitle");
-		Assert.True(Shows("Loading.m_MyImg[0]"));
-		Assert.Contains(Engine.Errors, e => e.Contains("'Start'"));
+		Assert.Equal("Start", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -61,9 +60,9 @@ public class StoryTests : GameTest
 		Assert.InRange(Find("DF_Credit.CreditList[1]").Rect.y - 640, -1005, -1000);
 		Wait(70);
 		Assert.True(Shows("DF_Credit.CreditList[12]"));
-		Assert.Empty(Engine.Errors);
+		Assert.Equal("DF_Credit", Engine.LoadedScene);
 		Wait(6);
-		Assert.Contains(Engine.Errors, e => e.Contains("'Start'"));
+		Assert.Equal("Start", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -71,6 +70,6 @@ public class StoryTests : GameTest
 	{
 		Start("DF_Credit");
 		Click("DF_Credit.m_btnTitle");
-		Assert.Contains(Engine.Errors, e => e.Contains("'Start'"));
+		Assert.Equal("Start", Engine.LoadedScene);
 	}
 }

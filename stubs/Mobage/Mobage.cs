@@ -57,6 +57,7 @@ public static class MobagePlatform
 		AddLoginCallBackLib.onCancel onCancel, AddLoginCallBackLib.onError onError)
 	{
 		s_UserId = "local:" + Environment.UserName;
+		Debug.Log("Mobage: signed in as " + s_UserId);
 		onComplete(s_UserId);
 	}
 }

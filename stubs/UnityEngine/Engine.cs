@@ -138,6 +138,8 @@ namespace UnityEngine
 			foreach (Transform t in root.transform.Tree().ToArray())
 			{
 				if (t.gameObject.m_Destroyed || !t.gameObject.activeInHierarchy) continue;
+				foreach (AudioSource a in t.gameObject.m_Components.OfType<AudioSource>())
+					if (!a.m_Awoken) { a.m_Awoken = true; if (a.playOnAwake) a.Play(); }
 				foreach (MonoBehaviour b in t.gameObject.m_Components.OfType<MonoBehaviour>().ToArray())
 					if (!b.m_Awoken && !b.m_Destroyed) { b.m_Awoken = true; Send(b, "Awake"); }
 			}

@@ -77,9 +77,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop;
+		public bool loop, playOnAwake = true;
 		bool m_Playing;
-		public bool isPlaying { get { return m_Playing; } }
+		internal bool m_Awoken;
+		public bool isPlaying { get { return m_Playing && enabled; } }
 		public void Play() { m_Playing = clip != null; }
 		public void Stop() { m_Playing = false; }
 		public void PlayOneShot(AudioClip clip) { }
