@@ -16,6 +16,7 @@ namespace DFHost
 			Scene("Start", Title);
 			Scene("DF_StoryView", FirstStory);
 			Scene("DF_ClearScene", ClearScene);
+			Scene("DF_New_Lobby", NewLobby);
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 

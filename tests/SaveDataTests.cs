@@ -13,9 +13,9 @@ public class SaveDataTests : GameTest
 		Click("DF_FirstStory.btnPrev");
 		Wait(2);
 		Assert.True(Shows("DF_Story_Viewer.PictureList[1]"));
-		Wait(50);
+		Wait(45);
 		Assert.Equal("DF_StoryView", Engine.LoadedScene);
-		Wait(10);
+		Wait(3);
 		Assert.True(Reached("DF_New_Lobby"));
 	}
 

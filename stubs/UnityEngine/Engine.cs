@@ -100,10 +100,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live(true)) if (IsLive(b)) Send(b, "Update");
 			Animation.StepAll();
 			GUI.BeginFrame();
-			foreach (MonoBehaviour b in Live(true).Where(b => Method(b.GetType(), "OnGUI") != null).OrderBy(b => b.m_GuiDepth).ToArray())
+			foreach (MonoBehaviour b in Live(true).Where(b => Method(b.GetType(), "OnGUI") != null).OrderByDescending(b => b.m_GuiDepth).ToArray())
 			{
 				if (!IsLive(b)) continue;
 				GUI.BeginScript();
+				GUI.s_Owner = b;
 				Send(b, "OnGUI");
 				b.m_GuiDepth = GUI.depth;
 			}

@@ -1,7 +1,9 @@
 // Stand-in for Unity's immediate-mode GUI (GUI, GUIStyle, GUISkin, Texture): nothing is drawn; every call of
 // the frame is recorded (kind, rect on screen after GUI.matrix, text, texture or style name) so the host can
-// print the screen, and a button answers true on the frame the mouse is released inside it.
+// print the screen. Scripts run back to front by GUI.depth; a button answers true on the frame the mouse is
+// released inside it, once per click, in the top-most script that had a button there when it was pressed.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -38,6 +40,7 @@ namespace UnityEngine
 		public Rect Rect;
 		public int Depth;
 		public float Alpha;
+		internal MonoBehaviour Owner;
 		public override string ToString()
 		{
 			return string.Format("{0,-9} [{1}] depth {2}{3}{4}{5}", Kind, Rect, Depth, Text == null ? "" : " \"" + Text + "\"",
@@ -47,8 +50,9 @@ namespace UnityEngine
 
 	public class GUI
 	{
-		static readonly List<GuiCall> s_Calls = new List<GuiCall>();
+		static List<GuiCall> s_Calls = new List<GuiCall>(), s_Previous = new List<GuiCall>();
 		static bool s_ClickUsed, s_TypedUsed;
+		internal static MonoBehaviour s_Owner, s_ClickOwner;
 
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static int depth;
@@ -58,15 +62,23 @@ namespace UnityEngine
 		/// <summary>The GUI calls of the last frame, in the order they ran.</summary>
 		public static IReadOnlyList<GuiCall> Calls { get { return s_Calls; } }
 
-		internal static void Reset() { s_Calls.Clear(); BeginScript(); }
-		internal static void BeginFrame() { s_Calls.Clear(); s_ClickUsed = s_TypedUsed = false; }
+		internal static void Reset() { s_Calls.Clear(); s_Previous.Clear(); BeginScript(); }
+		// Scripts draw back to front; a click goes to the top-most script that had a button under the mouse when it was pressed.
+		internal static void BeginFrame()
+		{
+			s_Previous = s_Calls;
+			s_Calls = new List<GuiCall>();
+			s_ClickUsed = s_TypedUsed = false;
+			GuiCall top = s_Previous.LastOrDefault(c => c.Kind == "Button" && c.Rect.Contains(Input.GuiMouse));
+			s_ClickOwner = top == null ? null : top.Owner;
+		}
 		internal static void BeginScript() { matrix = Matrix4x4.identity; depth = 0; color = Color.white; skin = null; }
 
 		static Rect Record(string kind, Rect r, string text, string image)
 		{
 			Vector3 a = matrix.MultiplyPoint(new Vector3(r.x, r.y, 0)), b = matrix.MultiplyPoint(new Vector3(r.x + r.width, r.y + r.height, 0));
 			Rect screen = new Rect(a.x, a.y, b.x - a.x, b.y - a.y);
-			s_Calls.Add(new GuiCall { Kind = kind, Rect = screen, Text = text, Image = image, Depth = depth, Alpha = color.a });
+			s_Calls.Add(new GuiCall { Kind = kind, Rect = screen, Text = text, Image = image, Depth = depth, Alpha = color.a, Owner = s_Owner });
 			return screen;
 		}
 
@@ -85,7 +97,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Rect screen = Record("Button", position, text, StyleName(style));
-			if (s_ClickUsed || !Input.GetKeyUp(KeyCode.Mouse0) || !screen.Contains(Input.GuiMouse)) return false;
+			if (s_ClickUsed || s_Owner != s_ClickOwner || !Input.GetKeyUp(KeyCode.Mouse0) || !screen.Contains(Input.GuiMouse)) return false;
 			s_ClickUsed = true;
 			return true;
 		}

@@ -78,6 +78,9 @@ public class DF_MainMenu : MonoBehaviour {
 	
 	
 		
+		// 팝업이나 튜토리얼이 열려 있으면 메뉴 버튼은 동작하지 않는다
+		bool bPopup = GameObject.Find("Lobby_Main").GetComponent<DF_Lobby_Main>().m_bTutorial;
+
 		//선택박스
 		Rect TmpSelBox = new Rect(0, 0, 0, 0);
 		TmpSelBox.x = (m_MyMainmenuCurPos.x - (MainMenuSelBox.width / 2)) * fUIScaleW;
@@ -100,7 +103,7 @@ public class DF_MainMenu : MonoBehaviour {
 				GUI.DrawTexture(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), MainMenuSelList[i]);
 			}
 			else{
-				if(GUI.Button(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), "", MainMenu[i])){
+				if(GUI.Button(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), "", MainMenu[i]) && !bPopup){
 					MySndSource.PlayOneShot(ClickSound);
 					m_iCurMainMenu = i;
 					
@@ -129,7 +132,7 @@ public class DF_MainMenu : MonoBehaviour {
 		
 		// 버튼 부분
 		
-		if(GUI.Button(new Rect(595, 544, 173, 82), "", m_btnPrev)){
+		if(GUI.Button(new Rect(595, 544, 173, 82), "", m_btnPrev) && !bPopup){
 			
 			MySndSource.PlayOneShot(ClickSound);
 			
@@ -138,7 +141,7 @@ public class DF_MainMenu : MonoBehaviour {
 			Application.LoadLevelAsync("Start");
 		}
 		
-		if(GUI.Button(new Rect(760, 544, 173, 82), "", NextBtn)){
+		if(GUI.Button(new Rect(760, 544, 173, 82), "", NextBtn) && !bPopup){
 			
 			MySndSource.PlayOneShot(ClickSound);
 			
