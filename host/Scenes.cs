@@ -17,6 +17,9 @@ namespace DFHost
 			Scene("DF_StoryView", FirstStory);
 			Scene("DF_ClearScene", ClearScene);
 			Scene("DF_New_Lobby", NewLobby);
+			Scene("DF_SelectStage", SelectStage);
+			Scene("Stage", StageScene);
+			RegisterStages();
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 
@@ -54,7 +57,7 @@ namespace DFHost
 		{
 			DF_DataBase db = Add<DF_DataBase>("DF_DataBase");
 			db.ItemIconList = new Texture[25];
-			db.WeaponModelList = new[] { Blank("Weapon11"), Blank("Weapon12"), Blank("Weapon13") };
+			db.ItemModelList = new[] { 11, 12, 13, 21, 31 }.SelectMany(t => Enumerable.Range(1, 5).Select(n => Blank("Item" + (t * 100 + n)))).ToArray();
 			db.Eff_ItemDrop01 = Blank("Eff_ItemDrop01");
 			db.Eff_ItemDrop02 = Blank("Eff_ItemDrop02");
 			db.Eff_Res1 = Blank("Eff_Res1");

@@ -201,7 +201,7 @@ public class LobbyTests : GameTest
 		Assert.Contains(GUI.Calls, c => c.Text == "Sell: 1800");
 		Click("DF_Lobby_Inventory.btnEquip");
 		Assert.Equal(11023, DB.GetHeroEquip("Weapon"));
-		Assert.NotNull(GameObject.Find("Weapon12(Clone)") ?? GameObject.Find("Weapon11(Clone)"));
+		Assert.NotNull(GameObject.Find("Item1102(Clone)"));
 		Click("DF_DataBase.ItemIconList[0]");
 		Click("DF_Lobby_Inventory.btnSell");
 		Assert.Equal(5500, DB.GetCurGold());

@@ -44,17 +44,21 @@ namespace UnityEngine
 		public Vector3 center;
 		internal abstract bool Overlaps(Collider other);
 		internal abstract float Hit(Ray ray);
-		internal Vector3 WorldCenter { get { return transform.position + transform.rotation * Vector3.Scale(transform.lossyScale, center); } }
+		// World-space shape, worked out once per query or step.
+		internal Vector3 WorldCenter, m_Extents;
+		internal virtual void Cache()
+		{
+			Vector3 s = transform.lossyScale;
+			WorldCenter = transform.position + transform.rotation * Vector3.Scale(s, center);
+			m_Extents = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
+		}
 		internal bool Live { get { return !m_Destroyed && enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = new Vector3(1, 1, 1);
-		internal Vector3 HalfExtents
-		{
-			get { Vector3 s = Vector3.Scale(transform.lossyScale, size) * 0.5f; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
-		}
+		internal Vector3 HalfExtents { get { return Vector3.Scale(m_Extents, size) * 0.5f; } }
 		internal Vector3 Closest(Vector3 p)
 		{
 			Vector3 c = WorldCenter, h = HalfExtents;
@@ -65,7 +69,7 @@ namespace UnityEngine
 			BoxCollider b = other as BoxCollider;
 			if (b == null) return other.Overlaps(this);
 			Vector3 d = WorldCenter - b.WorldCenter, h = HalfExtents + b.HalfExtents;
-			return Math.Abs(d.x) <= h.x && Math.Abs(d.y) <= h.y && Math.Abs(d.z) <= h.z;
+			return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
 		}
 		internal override float Hit(Ray ray)
 		{
@@ -87,10 +91,7 @@ namespace UnityEngine
 	public class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		internal float WorldRadius
-		{
-			get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
-		}
+		internal float WorldRadius { get { return radius * Math.Max(m_Extents.x, Math.Max(m_Extents.y, m_Extents.z)); } }
 		internal override bool Overlaps(Collider other)
 		{
 			SphereCollider s = other as SphereCollider;
@@ -114,7 +115,9 @@ namespace UnityEngine
 
 		static Collider[] All()
 		{
-			return Engine.Objects.SelectMany(g => g.m_Components.OfType<Collider>()).Where(c => c.Live).ToArray();
+			Collider[] all = Engine.Objects.SelectMany(g => g.m_Components.OfType<Collider>()).Where(c => c.Live).ToArray();
+			foreach (Collider c in all) c.Cache();
+			return all;
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
@@ -143,7 +146,7 @@ namespace UnityEngine
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
-					if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && all[i].Overlaps(all[j]))
+					if ((all[i].isTrigger || all[j].isTrigger) && all[i].m_GameObject != all[j].m_GameObject && all[i].Overlaps(all[j]))
 						now.Add((all[i], all[j]));
 			foreach ((Collider, Collider) pair in now) Message(pair, s_Touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach ((Collider, Collider) pair in s_Touching.Where(p => !now.Contains(p) && p.Item1.Live && p.Item2.Live).ToArray()) Message(pair, "OnTriggerExit");

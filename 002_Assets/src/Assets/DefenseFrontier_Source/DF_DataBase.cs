@@ -15,9 +15,9 @@ public class DF_DataBase : MonoBehaviour
 	public GameObject Eff_Warp1;
 	public GameObject Eff_Warp2;
 
-	// item art: an icon per item of the table, a model per weapon type (11xx, 12xx, 13xx)
+	// item art: an icon and a model per item of the table
 	public Texture[] ItemIconList;
-	public GameObject[] WeaponModelList;
+	public GameObject[] ItemModelList;
 
 	// skill level 0..7
 	public float[] AttackSpeedLevelData = { 0f, 0.04f, 0.08f, 0.12f, 0.16f, 0.2f, 0.24f, 0.28f };
@@ -372,8 +372,8 @@ public class DF_DataBase : MonoBehaviour
 			icon.fOption2 = data.Option2Value;
 			if (i < ItemIconList.Length)
 				icon.Icon = ItemIconList[i];
-			if (iKey < 2000 && iKey / 100 - 11 < WeaponModelList.Length)
-				icon.MyObject = WeaponModelList[iKey / 100 - 11];
+			if (i < ItemModelList.Length)
+				icon.MyObject = ItemModelList[i];
 			return goItem;
 		}
 		return null;

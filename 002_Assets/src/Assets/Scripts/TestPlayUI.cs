@@ -123,6 +123,8 @@ public class TestPlayUI : MonoBehaviour
 	
 	//MP튜토리얼
 	public Texture2D MP_Tutorial;
+	//MP가 없을때 여는 구매 팝업
+	public GameObject CashItemPopup;
 	int	iUsedMp;
 	bool	m_bShowMpTutorial = false;
 	bool	m_bShowedTutorial = false;
@@ -651,6 +653,12 @@ public class TestPlayUI : MonoBehaviour
 			
 			if(GUI.Button(new Rect(870,300,77,80),"",m_btnMana))
 			{
+				m_iMPCount = m_MyDB.GetCurMp();
+				if(m_iMPCount==0)
+				{
+					Instantiate(CashItemPopup);
+					Time.timeScale = 0;
+				}
 				if(m_iMPCount>0 && m_fMyMana<m_fMyMaxMana)
 				{
 					m_iMPCount--;
