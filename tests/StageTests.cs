@@ -115,6 +115,17 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void AnInvaderBackAtTheStartCostsALifeAndGoes()
+	{
+		Play();
+		Get<DF_Castle>("Castle").PrincessState(false);
+		Wait(41.8f);
+		Assert.Equal(4, UI.m_iLife);
+		Assert.Equal(3, Invaders.Length);
+		Assert.False(UI.m_bGameOver);
+	}
+
+	[Fact]
 	public void HardModeCostsALifeWhenThePrincessIsTaken()
 	{
 		Start("Start");
