@@ -59,6 +59,7 @@ namespace DFHost
 				}
 			Engine.RegisterPrefab("New Unit/Invader1", () => Invader("Invader1", 60, 1.5f, 10));
 			Engine.RegisterPrefab("New Unit/Invader2", () => Invader("Invader2", 120, 1.0f, 20));
+			RegisterFight();
 		}
 
 		static GameObject StagePrefab(int number)
@@ -115,7 +116,7 @@ namespace DFHost
 						tile.gameObject.AddComponent<MeshRenderer>();
 						tile.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 0.2f, 2);
 						// towers go on the rows along the path (use 0); the hero walks the rest (use 2)
-						tile.m_iUse = (z == 2 || z == 4) && x < 9 ? 0 : 2;
+						tile.m_iUse = (z == 2 || z == 4) && x < 10 ? 0 : 2;
 					}
 				return map.gameObject;
 			});
@@ -127,7 +128,9 @@ namespace DFHost
 			{
 				DF_HeroCtrl hero = Add<DF_HeroCtrl>("Hero");
 				hero.gameObject.layer = Layer("Hero");
-				hero.gameObject.AddComponent<SphereCollider>().radius = 0.5f;
+				SphereCollider range = hero.gameObject.AddComponent<SphereCollider>();
+				range.isTrigger = true;
+				range.radius = 1.5f;
 				hero.gameObject.AddComponent<DF_HeroInventory>();
 				hero.gameObject.AddComponent<DF_MinimapPos>();
 				hero.Pickmask = 1 << Layer("Tile");
@@ -200,10 +203,10 @@ namespace DFHost
 				main.Pickmask = 1 << Layer("Tile");
 				main.METEO = Blank("Meteo");
 				main.WARRNING = Blank("Warning");
-				main.NormalTower = Blank("ArrowTower");
-				main.IceTower = Blank("IceTower");
-				main.CannonTower = Blank("BombTower");
-				main.ThunderTower = Blank("ThunderTower");
+				main.NormalTower = Tower("Arrow");
+				main.IceTower = Tower("Ice");
+				main.CannonTower = Tower("Bomb");
+				main.ThunderTower = Tower("Thunder");
 				Sized(main, 4, "m_TowerUIList", "m_TowerUnableList", "m_rcTowerUIList");
 				return main.gameObject;
 			});

@@ -1159,6 +1159,7 @@ public class DF_HeroCtrl : MonoBehaviour
 							m_BC_Effect.transform.parent = m_MyTransform;
 							
 							MySnd.PlaySound(m_UseSkill);
+							m_MyAura.OnBattleCry();
 							
 							m_fMyMoveSpeed *= 2.0f;
 						}

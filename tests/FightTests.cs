@@ -1,0 +1,254 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FightTests : GameTest
+{
+	static void Play(System.Action save = null)
+	{
+		Start("Start");
+		DB.SetHeroName("Arthur");
+		if (save != null) save();
+		DB.iStartStageNum = 101;
+		Application.LoadLevel("Stage");
+		Run("wait 4");
+	}
+
+	static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
+	static DF_HeroCtrl Hero { get { return Get<DF_HeroCtrl>("Hero"); } }
+	static GameObject Under(Component parent, string name)
+	{
+		return Engine.Objects.FirstOrDefault(g => g.name == name && g.transform.parent == parent.transform);
+	}
+	static DF_Tile Tile(int x, int z) { return GameObject.Find("Tile" + x + "_" + z).GetComponent<DF_Tile>(); }
+	static string Tap(Vector3 world)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(world);
+		return "click " + s.x + " " + (Screen.height - s.y);
+	}
+
+	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
+	static DF_Monster Spawn(int code)
+	{
+		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("New Unit/Invader" + code));
+		go.transform.parent = waves.m_InvadorList.transform;
+		go.name = "Invador";
+		DF_Monster invader = go.GetComponent<DF_Monster>();
+		invader.m_MyManager = waves;
+		invader.SetPathManager(waves.MyPathList[0].GetComponent<DF_PathManager>());
+		waves.m_InvadorList.GetComponent<DF_InvadorListManager>().m_iTotalCount++;
+		Run("wait 1");
+		return invader;
+	}
+
+	/// <summary>Builds a tower of the kind (menu button 0 Arrow, 1 Ice, 2 Bomb, 3 Thunder) on the tile beside the hero.</summary>
+	static DF_TowerControl Build(int kind)
+	{
+		Run(Tap(Tile(9, 4).transform.position));
+		Wait(1);
+		Click("DF_PlayMain.m_TowerUIList[" + kind + "]");
+		return GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
+	}
+
+	[Fact]
+	public void TheJoystickMovesTheHeroFourWaysOrFree()
+	{
+		Play();
+		Vector3 start = Hero.transform.position;
+		Run("down 128 512", "move 128 560");
+		Wait(0.5f);
+		Assert.True(Hero.UsingCtrl());
+		Assert.True(Hero.transform.position.z < start.z - 0.5f);
+		Assert.Equal(start.x, Hero.transform.position.x, 2);
+		Run("up");
+		Vector3 stopped = Hero.transform.position;
+		Wait(0.5f);
+		Assert.Equal(stopped, Hero.transform.position);
+
+		Run("key F12", "down 128 512", "move 100 540");
+		Wait(0.5f);
+		Run("up");
+		Assert.True(Hero.transform.position.x < stopped.x - 0.3f && Hero.transform.position.z < stopped.z - 0.3f);
+	}
+
+	[Fact]
+	public void TheHeroStopsAtTilesItCannotWalk()
+	{
+		Play();
+		Run("down 128 512", "move 200 512");
+		Wait(3);
+		Run("up");
+		Assert.True(Hero.transform.position.x <= 12.05f);
+	}
+
+	[Fact]
+	public void TheHeroStrikesTheInvaderInRange()
+	{
+		Play();
+		Hero.SetPosition(new Vector3(-5, 0, -0.5f));
+		DF_Monster invader = Spawn(2);
+		Wait(6.5f);
+		Assert.Same(invader.gameObject, Hero.m_goMyTarget);
+		Assert.InRange(GameObject.Find("PointArrow(Clone)").transform.position.x - invader.transform.position.x, -0.1f, 0.1f);
+		Assert.InRange(invader.m_iHealth, 120 - 2 * 6, 120 - 4);
+		Assert.Contains(GUI.Calls, c => c.Image == "DF_DamagePoint.MyFont");
+
+		int before = invader.m_iHealth;
+		Hero.m_fCritical = 100;
+		for (int i = 0; i < 100 && invader.m_iHealth == before; i++) Run("wait 1");
+		Assert.InRange(before - invader.m_iHealth, 8, 12);
+	}
+
+	[Fact]
+	public void SkillsCostManaAndCoolDown()
+	{
+		Play(() => { DB.UpdateSkill("Wheelwind", 1); DB.UpdateSkill("Battlecry", 1); DB.UpdateSkill("Earthshake", 1); });
+		Hero.SetPosition(new Vector3(-7, 0, 1));
+		DF_Monster invader = Spawn(1);
+		Wait(2.5f);
+		float speed = Hero.m_fMyMoveSpeed;
+		Run("down 738 572", "up");
+		Assert.Equal(60, UI.m_fMyMana, 0);
+		Assert.Equal(2 * speed, Hero.m_fMyMoveSpeed);
+		Assert.NotNull(Under(invader, "Eff_Sturn(Clone)"));
+		Wait(3.5f);
+		Assert.Equal(speed, Hero.m_fMyMoveSpeed);
+		Assert.True(Shows("DF_HeroCtrl.m_btn_UnActive_SkillList[2]"));
+
+		Run("down 768 456", "up");
+		Assert.NotNull(GameObject.Find("WheelwindEffect(Clone)"));
+		Assert.True(UI.m_fMyMana < 40);
+		Wait(3);
+		Assert.Null(GameObject.Find("WheelwindEffect(Clone)"));
+		Assert.True(Shows("DF_HeroCtrl.m_btn_UnActive_SkillList[0]") && Shows("DF_HeroCtrl.m_tDelayNumList[1]"));
+	}
+
+	[Fact]
+	public void EarthshakeSlowsTheInvadersInTheAura()
+	{
+		Play(() => DB.UpdateSkill("Earthshake", 1));
+		Hero.SetPosition(new Vector3(-9, 0, 1));
+		DF_Monster invader = Spawn(1);
+		Wait(0.5f);
+		float speed = invader.GetSpeed();
+		Run("down 848 568", "up");
+		Wait(1.2f);
+		Assert.True(invader.GetSpeed() < speed);
+		Assert.InRange(UI.m_fMyMana, 65, 67);
+	}
+
+	[Fact]
+	public void HardblowHitsTheTargetHard()
+	{
+		Play(() => DB.UpdateSkill("Hardblow", 1));
+		Hero.SetPosition(new Vector3(-7, 0, 1));
+		DF_Monster invader = Spawn(2);
+		Wait(4);
+		Assert.NotNull(Hero.m_goMyTarget);
+		int before = invader.m_iHealth;
+		Run("down 884 456", "up");
+		Wait(0.8f);
+		Assert.True(before - invader.m_iHealth > 50);
+	}
+
+	[Fact]
+	public void TheAuraMarksTilesAndPowersUpTowers()
+	{
+		Play();
+		Wait(0.5f);
+		Assert.True(Tile(9, 4).m_bAurazone);
+		Assert.False(Tile(2, 4).m_bAurazone);
+		DF_TowerControl tower = Build(0);
+		Wait(2.5f);
+		DF_ArrowTower arrow = tower.GetComponent<DF_ArrowTower>();
+		Assert.True(Under(tower, "PowerUp(Clone)").GetComponent<MeshRenderer>().enabled);
+		int powered = arrow.m_iMyDamage;
+		Run("down 128 512", "move 128 420");
+		Wait(2.5f);
+		Run("up");
+		Wait(0.2f);
+		Assert.False(Under(tower, "PowerUp(Clone)").GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(10, arrow.m_iMyDamage);
+		Assert.True(powered >= arrow.m_iMyDamage);
+	}
+
+	[Fact]
+	public void BuildingATowerInTheAura()
+	{
+		Play(() => DB.SetTowerGrade("Ice", 1));
+		Hero.SetPosition(new Vector3(8, 0, -1));
+		Wait(0.2f);
+		Run(Tap(Tile(2, 4).transform.position));
+		Wait(1);
+		Assert.False(Shows("DF_PlayMain.m_TowerUIBG"));
+		Run(Tap(Tile(9, 4).transform.position));
+		Wait(1);
+		Assert.True(Shows("DF_PlayMain.m_TowerUIList[0]") && Shows("DF_PlayMain.m_TowerUIList[1]"));
+		Assert.False(Shows("DF_PlayMain.m_TowerUIList[2]"));
+		Click("DF_PlayMain.m_TowerUIList[1]");
+		Assert.Equal(50, UI.m_fMyEnergy, 0);
+		Assert.Equal(1, Tile(9, 4).GetUseType());
+		Assert.NotNull(GameObject.Find("Construct(Clone)"));
+		Assert.True(Shows("DF_TowerControl.m_tBuildTimeBG"));
+		Wait(2.2f);
+		Assert.NotNull(GameObject.Find("IceModel1(Clone)"));
+
+		UI.m_fMyEnergy = 10;
+		Run(Tap(Tile(9, 2).transform.position));
+		Wait(1);
+		Assert.True(Shows("DF_PlayMain.m_TowerUnableList[0]"));
+		Run("click 480 630");
+		Assert.False(Shows("DF_PlayMain.m_TowerUIBG"));
+
+		GameObject area = GameObject.Find("IceTower01").GetComponent<DF_TowerControl>().m_goMyArea;
+		Run(Tap(GameObject.Find("IceTower01").transform.position + new Vector3(0, 1, 0)));
+		Assert.True(area.active);
+	}
+
+	[Fact]
+	public void ArrowsHitAndKillsPayGoldAndScore()
+	{
+		Play();
+		DF_TowerControl tower = Build(0);
+		Wait(2.5f);
+		DF_Monster invader = Spawn(1);
+		Wait(19);
+		Assert.True(invader.m_iHealth < 60 || invader == null);
+		int gold = UI.m_iMyGold;
+		PlayerPrefs.SetInt("DF_Boost_State", 1);
+		invader.OnDamage(1000, false, false);
+		Assert.Equal(gold + 50, UI.m_iMyGold);
+		Assert.Equal(10, UI.m_iMyScore);
+	}
+
+	[Fact]
+	public void BombsIceAndThunder()
+	{
+		Play(() => { DB.SetTowerGrade("Bomb", 1); DB.SetTowerGrade("Ice", 1); DB.SetTowerGrade("Thunder", 1); });
+		Build(2);
+		Hero.SetPosition(new Vector3(7, 0, -3));
+		Wait(0.3f);
+		Run(Tap(Tile(9, 2).transform.position));
+		Wait(1);
+		UI.m_fMyEnergy = 100;
+		Run("wait 1");
+		Click("DF_PlayMain.m_TowerUIList[1]");
+		Wait(4);
+		DF_Monster[] invaders = { Spawn(2), Spawn(2) };
+		Wait(21);
+		Assert.All(invaders, m => Assert.True(m.m_iHealth < 120));
+		Assert.True(invaders[0].GetSpeed() < 1.0f || invaders[1].GetSpeed() < 1.0f);
+	}
+
+	[Fact]
+	public void ThunderHoldsItsTargetAndHitsEverySecond()
+	{
+		Play(() => DB.SetTowerGrade("Thunder", 1));
+		Build(3);
+		Wait(2.5f);
+		DF_Monster invader = Spawn(2);
+		Wait(21);
+		Assert.True(invader.m_iHealth <= 120 - 2 * 15);
+	}
+}
