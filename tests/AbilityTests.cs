@@ -1,0 +1,169 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class AbilityTests : GameTest
+{
+	static void Play()
+	{
+		Start("Start");
+		DB.SetHeroName("Arthur");
+		DB.iStartStageNum = 101;
+		Application.LoadLevel("Stage");
+		Run("wait 4");
+	}
+
+	static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
+	static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
+
+	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
+	static DF_Monster Spawn(int code)
+	{
+		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("New Unit/Invader" + code));
+		go.transform.parent = waves.m_InvadorList.transform;
+		go.name = "Invador";
+		DF_Monster invader = go.GetComponent<DF_Monster>();
+		invader.m_MyManager = waves;
+		invader.SetPathManager(waves.MyPathList[0].GetComponent<DF_PathManager>());
+		waves.m_InvadorList.GetComponent<DF_InvadorListManager>().m_iTotalCount++;
+		Run("wait 1");
+		return invader;
+	}
+
+	[Fact]
+	public void CrouchingCutsTheDamageWhileCrouched()
+	{
+		Play();
+		DF_Monster invader = Spawn(3);
+		invader.OnDamage(10, false, false);
+		Assert.Equal("Crouching", invader.GetComponentInChildren<PackedSprite>().PlayingAnim);
+		float x = invader.transform.position.x;
+		invader.OnDamage(20, false, false);
+		Assert.Equal(80, invader.m_iHealth);
+		Wait(1);
+		Assert.Equal(x, invader.transform.position.x);
+		Wait(1.2f);
+		Assert.True(invader.transform.position.x > x);
+	}
+
+	[Fact]
+	public void ResurrectionRevivesWithFullHealthOnce()
+	{
+		Play();
+		DF_Monster invader = Spawn(4);
+		invader.OnDamage(500, false, false);
+		Run("wait 1");
+		Assert.NotNull(invader);
+		Assert.Equal(0, invader.m_iHealth);
+		Wait(2.1f);
+		Assert.Equal(100, invader.m_iHealth);
+		invader.OnDamage(500, false, false);
+		Run("wait 1");
+		Assert.True(invader == null);
+	}
+
+	[Fact]
+	public void SpeedyRunsFasterForAWhileWhenHit()
+	{
+		Play();
+		DF_Monster invader = Spawn(5);
+		float speed = invader.GetSpeed();
+		invader.OnDamage(1, false, false);
+		Wait(1.2f);
+		Assert.Equal(speed + 1, invader.GetSpeed(), 2);
+		Wait(2.2f);
+		Assert.Equal(speed, invader.GetSpeed(), 2);
+	}
+
+	[Fact]
+	public void WarpJumpsAlongThePath()
+	{
+		Play();
+		DF_Monster invader = Spawn(6);
+		Wait(3.3f);
+		int path = invader.GetCurPathNum();
+		Wait(0.5f);
+		Assert.Equal(path + 3, invader.GetCurPathNum());
+		Assert.NotNull(GameObject.Find("Eff_Warp2(Clone)"));
+	}
+
+	[Fact]
+	public void SplitMakesSmallerInvadersThatCount()
+	{
+		Play();
+		DF_Monster invader = Spawn(7);
+		invader.OnDamage(500, false, false);
+		Run("wait 2");
+		Assert.Equal(2, Invaders.Count(m => m.name == "Invador_Split"));
+		Assert.Equal(2, Get<DF_InvadorListManager>("InvadorList").m_iTotalCount);
+	}
+
+	[Fact]
+	public void TheBossFreezesTowersAndTroublesTheHero()
+	{
+		Start("Start");
+		DB.iStartStageNum = 101;
+		Application.LoadLevel("Stage");
+		Run("wait 4");
+		Vector3 tile = GameObject.Find("Tile9_4").transform.position;
+		Vector3 s = Camera.main.WorldToScreenPoint(tile);
+		Run("click " + s.x + " " + (Screen.height - s.y));
+		Wait(1);
+		Click("DF_PlayMain.m_TowerUIList[0]");
+		Wait(2.5f);
+		DF_TowerControl tower = GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
+		DF_HeroCtrl hero = Get<DF_HeroCtrl>("Hero");
+		hero.SetPosition(new Vector3(-8, 0, -0.5f));
+
+		DF_Monster boss = Spawn(9);
+		Assert.Equal("DF_SoundManager.TheamaBoss", Get<AudioSource>("SoundManager").clip.name);
+		Wait(6.2f);
+		Assert.Equal("Frozen", tower.m_MyTS);
+		GameObject box = GameObject.Find("FrozenBox(Clone)");
+		Vector3 b = Camera.main.WorldToScreenPoint(box.transform.position);
+		for (int i = 0; i < 3; i++) Run("click " + b.x + " " + (Screen.height - b.y));
+		Run("wait 2");
+		Assert.True(box == null);
+		Assert.Equal("Wait", tower.m_MyTS);
+		Assert.True(UI.m_fMyEnergy < 100 || UI.m_fMyMana < 100);
+	}
+
+	[Fact]
+	public void KillingTheKidnapperFreesThePrincessWhoWalksHome()
+	{
+		Play();
+		Wait(11.2f + 1.6f + 14);
+		DF_Monster kidnapper = Invaders.First(m => m.GetMoveDir() == -1);
+		kidnapper.OnDamage(100000, false, false);
+		Wait(0.5f);
+		foreach (DF_Monster m in Invaders) m.OnDamage(100000, false, false);
+		Run("wait 1");
+		GameObject princess = GameObject.Find("Princess");
+		Assert.False(princess.GetComponent<DF_Princess>().GetFollowState());
+		Wait(12);
+		Assert.Contains(princess.GetComponent<PackedSprite>().PlayingAnim, new[] { "Lovely", "Boring" });
+		Assert.Equal(new Vector3(12.5f, 0, -1), princess.transform.position);
+		Assert.Equal("DF_SoundManager.BGM", Get<AudioSource>("SoundManager").clip.name);
+	}
+
+	[Fact]
+	public void DroppedItemsArePickedUpIntoTheInventory()
+	{
+		Play();
+		Random.seed = 7;
+		DF_Monster invader = Spawn(1);
+		Wait(2);
+		invader.m_fItemDropProb = 100;
+		Vector3 at = invader.transform.position;
+		invader.OnDamage(100000, false, false);
+		Run("wait 2");
+		DF_ItemShow item = Engine.Objects.Select(g => g.GetComponent<DF_ItemShow>()).FirstOrDefault(i => i != null);
+		Assert.NotNull(item);
+		int key = item.MyKey;
+		Get<DF_HeroCtrl>("Hero").SetPosition(at);
+		Wait(0.5f);
+		string slot = key / 10 < 2000 ? "DF_Hero_WSlot_" : key / 10 < 3000 ? "DF_Hero_SSlot_" : "DF_Hero_RSlot_";
+		Assert.Contains(Enumerable.Range(0, 12), i => PlayerPrefs.GetInt(slot + i) == key);
+	}
+}
