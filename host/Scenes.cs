@@ -20,6 +20,7 @@ namespace DFHost
 			Scene("DF_SelectStage", SelectStage);
 			Scene("Stage", StageScene);
 			RegisterStages();
+			RegisterFlow480();
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 

@@ -34,8 +34,8 @@ public abstract class GameTest : IDisposable
 	protected static void Wait(float seconds) { Shell.Frames((int)Math.Round(seconds / 0.02f)); }
 	protected static T Get<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }
 	protected static bool Shows(string image) { return GUI.Calls.Any(c => c.Image == image && c.Alpha > 0); }
-	protected static GuiCall Find(string image, int index = 0) { return GUI.Calls.Where(c => c.Image == image).ElementAtOrDefault(index); }
-	/// <summary>Clicks the middle of the button (the index-th of that look), then runs a frame so the screen shows the result.</summary>
+	protected static GuiCall Find(string image, int index = 0) { return GUI.Calls.Where(c => c.Image == image || c.Image == null && c.Kind == "Button" && c.Text == image).ElementAtOrDefault(index); }
+	/// <summary>Clicks the middle of the button (the index-th of that look, or of that text when it has no look), then runs a frame so the screen shows the result.</summary>
 	protected static void Click(string button, int index = 0)
 	{
 		GuiCall b = Find(button, index);

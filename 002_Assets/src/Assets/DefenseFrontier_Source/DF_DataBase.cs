@@ -347,9 +347,16 @@ public class DF_DataBase : MonoBehaviour
 		}
 	}
 
-	// Item: number * 10 + grade in the inventory and the equipment of the new lobby
+	// Item: an item number, or the new lobby's code (number * 10 + grade) that the older screens pass on as it is
 	public GameObject GetItem(int iKey)
 	{
+		int iGrade = 0;
+		if (iKey >= 10000)
+		{
+			iGrade = iKey % 10;
+			iKey /= 10;
+		}
+
 		for (int i = 0; i < s_ItemList.Length; i++)
 		{
 			ItemData data = s_ItemList[i];
@@ -359,6 +366,7 @@ public class DF_DataBase : MonoBehaviour
 			GameObject goItem = new GameObject(data.Name);
 			DF_ItemIcon icon = goItem.AddComponent<DF_ItemIcon>();
 			icon.Key = data.Key;
+			icon.Grade = iGrade;
 			icon.Name = data.Name;
 			icon.Category = iKey < 2000 ? "Weapon" : (iKey < 3000 ? "Shoes" : "Ring");
 			icon.Price = data.Price;

@@ -84,7 +84,7 @@ public class DF_InventoryManager : MonoBehaviour
 			m_bSubMenu = false;
 	}
 	
-	public void SetList()
+	public void InitList()
 	{
 		if ( m_MyDB == null )
 			InitDB();
@@ -127,6 +127,8 @@ public class DF_InventoryManager : MonoBehaviour
 			}
 			Slot++;
 		}
+		
+		SetItemList( m_CurCategory );
 	}
 	
 	void ItemClick()
@@ -302,6 +304,7 @@ public class DF_InventoryManager : MonoBehaviour
 			GameObject Item = m_MyDB.GetItem( iKey );
 			
 			m_MySceneMng.UpdateGold(-Item.GetComponent<DF_ItemIcon>().Price);
+			InitList();
 		}
 		
 		return true;
