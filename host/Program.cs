@@ -12,11 +12,8 @@ namespace DFHost
 			Shell.Start(args.Length > 0 ? args[0] : "Start");
 			string line;
 			while (!UnityEngine.Engine.QuitRequested && (line = Console.ReadLine()) != null)
-			{
-				string output = Shell.Run(line);
-				if (output != "") Console.Write(output);
-				if (line.Trim() == "quit") break;
-			}
+				Console.Write(Shell.Run(line));
+			Shell.Run("quit");
 			return 0;
 		}
 	}

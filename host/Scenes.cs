@@ -21,6 +21,7 @@ namespace DFHost
 			Scene("Stage", StageScene);
 			RegisterStages();
 			RegisterFlow480();
+			RegisterScreens960();
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 

@@ -61,7 +61,7 @@ namespace DFHost
 					case "pick": Pick(w[1], int.Parse(w[2])); Frames(1); break;
 					case "show": return Show();
 					case "objects": return ObjectList();
-					case "quit": Application.Quit(); break;
+					case "quit": Application.Quit(); Engine.Shutdown(); break;
 					default: return "unknown command: " + w[0] + " (click X Y, down X Y, move X Y, up, key NAME, type TEXT, wait N, pick LIST INDEX, show, objects, quit)\n";
 				}
 			}

@@ -82,6 +82,12 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToList()) if (go.transform.parent == null) AwakeTree(go);
 		}
 
+		/// <summary>The application ends: every object goes, OnDestroy called, as Unity does on quit.</summary>
+		public static void Shutdown()
+		{
+			foreach (GameObject go in s_Objects.Where(g => !g.m_Destroyed && g.transform.parent == null).ToList()) DestroyNow(go);
+		}
+
 		/// <summary>Runs one frame: Start, FixedUpdate and physics, Update and animation, OnGUI, then the end of the frame.</summary>
 		public static void Frame()
 		{

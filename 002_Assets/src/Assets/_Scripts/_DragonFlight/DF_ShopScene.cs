@@ -1,12 +1,8 @@
 using UnityEngine;
 
-public class DF_ShopScene : MonoBehaviour 
+// DF_InventoryScene 의 앞 버전: 인벤토리가 부모에서 찾는 매니저로 쓰인다
+public class DF_ShopScene : DF_InventoryScene 
 {
-	public GameObject Inventroy; 
-	public GameObject ItemInfo;
-	
-	public GameObject MyInventory;
-	public GameObject MyItemInfo;
 
 	// Use this for initialization
 	void Start () 
