@@ -22,6 +22,7 @@ namespace DFHost
 			RegisterStages();
 			RegisterFlow480();
 			RegisterScreens960();
+			RegisterTestScenes();
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 

@@ -137,6 +137,7 @@ namespace UnityEngine
 
 		static TextAsset LoadText(string path)
 		{
+			if (path == "") return null;
 			foreach (string folder in Folders)
 			{
 				string dir = Path.GetDirectoryName(Path.Combine(folder, path));
