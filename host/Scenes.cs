@@ -23,6 +23,7 @@ namespace DFHost
 			RegisterFlow480();
 			RegisterScreens960();
 			RegisterTestScenes();
+			Scene("GOP_UpdateData", ImportScene);
 			Engine.RegisterPrefab("DF_DataBase", DataBase);
 		}
 

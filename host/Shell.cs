@@ -22,7 +22,13 @@ namespace DFHost
 				Screen.SetResolution(int.Parse(wh[0]), int.Parse(wh[1]), true);
 			}
 			Scenes.Register();
+			// The Excel ODBC stand-in's odbcinst.ini, beside the program when it was built (ODBCSYSINI).
+			if (Environment.GetEnvironmentVariable("ODBCSYSINI") == null && System.IO.File.Exists(AppContext.BaseDirectory + "odbcinst.ini"))
+				setenv("ODBCSYSINI", AppContext.BaseDirectory, 1);
 		}
+
+		[System.Runtime.InteropServices.DllImport("libc")]
+		static extern int setenv(string name, string value, int overwrite);
 
 		/// <summary>Forgets the world, loads the scene and runs its first frame.</summary>
 		public static void Start(string scene)
