@@ -79,13 +79,19 @@ namespace DFHost
 			shop.IceTowerList = Enumerable.Range(0, 6).Select(g => Blank("IceIcon" + g)).ToArray();
 			shop.BombTowerList = Enumerable.Range(0, 6).Select(g => Blank("BombIcon" + g)).ToArray();
 			shop.ThunderTowerList = Enumerable.Range(0, 6).Select(g => Blank("ThunderIcon" + g)).ToArray();
-			shop.ArrowDamageUpgradeGold = shop.ArrowSpeedUpgradeGold = shop.ArrowRangeUpgradeGold = shop.ArrowEnergyUpgradeGold = Steps(10, 500, 250);
-			shop.IceDamageUpgradeGold = shop.IceSpeedUpgradeGold = shop.IceRangeUpgradeGold = shop.IceEnergyUpgradeGold = Steps(10, 600, 300);
-			shop.BombDamageUpgradeGold = shop.BombSpeedUpgradeGold = shop.BombRangeUpgradeGold = shop.BombEnergyUpgradeGold = Steps(10, 700, 350);
-			shop.ThunderDamageUpgradeGold = shop.ThunderCountUpgradeGold = shop.ThunderRangeUpgradeGold = shop.ThunderEnergyUpgradeGold = Steps(10, 800, 400);
-			shop.IceTowerUnlockGold = 3000;
-			shop.BombTowerUnlockGold = 4000;
-			shop.ThunderTowerUnlockGold = 6000;
+			TowerPrices(shop);
+		}
+
+		/// <summary>The upgrade and unlock prices of the tower screens (DF_TowerShop, DF_TowerScene), by their field names.</summary>
+		static void TowerPrices(object screen)
+		{
+			string[] towers = { "Arrow", "Ice", "Bomb", "Thunder" };
+			foreach (System.Reflection.FieldInfo f in screen.GetType().GetFields())
+			{
+				int tower = System.Array.FindIndex(towers, t => f.Name.StartsWith(t));
+				if (f.Name.EndsWith("UpgradeGold")) f.SetValue(screen, Steps(10, 500 + 100 * tower, 250 + 50 * tower));
+				if (f.Name.EndsWith("UnlockGold")) f.SetValue(screen, new[] { 0, 3000, 4000, 6000 }[tower]);
+			}
 		}
 
 		static void MapSelect480()

@@ -82,13 +82,7 @@ namespace DFHost
 			DF_TowerScene tower = Add<DF_TowerScene>("TowerScene");
 			Sized(tower, 4, "TowerNameList", "TowerIconList", "SelectBoxList", "SelectLockBoxList");
 			Sized(tower, 10, "NumList");
-			tower.ArrowDamageUpgradeGold = tower.ArrowSpeedUpgradeGold = tower.ArrowRangeUpgradeGold = tower.ArrowEnergyUpgradeGold = Steps(10, 500, 250);
-			tower.IceDamageUpgradeGold = tower.IceSpeedUpgradeGold = tower.IceRangeUpgradeGold = tower.IceEnergyUpgradeGold = Steps(10, 600, 300);
-			tower.BombDamageUpgradeGold = tower.BombSpeedUpgradeGold = tower.BombRangeUpgradeGold = tower.BombEnergyUpgradeGold = Steps(10, 700, 350);
-			tower.ThunderDamageUpgradeGold = tower.ThunderCountUpgradeGold = tower.ThunderRangeUpgradeGold = tower.ThunderEnergyUpgradeGold = Steps(10, 800, 400);
-			tower.IceTowerUnlockGold = 3000;
-			tower.BombTowerUnlockGold = 4000;
-			tower.ThunderTowerUnlockGold = 6000;
+			TowerPrices(tower);
 		}
 	}
 }

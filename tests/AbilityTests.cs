@@ -2,35 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class AbilityTests : GameTest
+public class AbilityTests : StageTest
 {
-	static void Play()
-	{
-		Start("Start");
-		DB.SetHeroName("Arthur");
-		DB.iStartStageNum = 101;
-		Application.LoadLevel("Stage");
-		Run("wait 4");
-	}
-
-	static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
-	static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
-
-	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
-	static DF_Monster Spawn(int code)
-	{
-		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("New Unit/Invader" + code));
-		go.transform.parent = waves.m_InvadorList.transform;
-		go.name = "Invador";
-		DF_Monster invader = go.GetComponent<DF_Monster>();
-		invader.m_MyManager = waves;
-		invader.SetPathManager(waves.MyPathList[0].GetComponent<DF_PathManager>());
-		waves.m_InvadorList.GetComponent<DF_InvadorListManager>().m_iTotalCount++;
-		Run("wait 1");
-		return invader;
-	}
-
 	[Fact]
 	public void CrouchingCutsTheDamageWhileCrouched()
 	{

@@ -2,20 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class FightTests : GameTest
+public class FightTests : StageTest
 {
-	static void Play(System.Action save = null)
-	{
-		Start("Start");
-		DB.SetHeroName("Arthur");
-		if (save != null) save();
-		DB.iStartStageNum = 101;
-		Application.LoadLevel("Stage");
-		Run("wait 4");
-	}
-
-	static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
-	static DF_HeroCtrl Hero { get { return Get<DF_HeroCtrl>("Hero"); } }
 	static GameObject Under(Component parent, string name)
 	{
 		return Engine.Objects.FirstOrDefault(g => g.name == name && g.transform.parent == parent.transform);
@@ -25,21 +13,6 @@ public class FightTests : GameTest
 	{
 		Vector3 s = Camera.main.WorldToScreenPoint(world);
 		return "click " + s.x + " " + (Screen.height - s.y);
-	}
-
-	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
-	static DF_Monster Spawn(int code)
-	{
-		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("New Unit/Invader" + code));
-		go.transform.parent = waves.m_InvadorList.transform;
-		go.name = "Invador";
-		DF_Monster invader = go.GetComponent<DF_Monster>();
-		invader.m_MyManager = waves;
-		invader.SetPathManager(waves.MyPathList[0].GetComponent<DF_PathManager>());
-		waves.m_InvadorList.GetComponent<DF_InvadorListManager>().m_iTotalCount++;
-		Run("wait 1");
-		return invader;
 	}
 
 	/// <summary>Builds a tower of the kind (menu button 0 Arrow, 1 Ice, 2 Bomb, 3 Thunder) on the tile beside the hero.</summary>
@@ -103,7 +76,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void SkillsCostManaAndCoolDown()
 	{
-		Play(() => { DB.UpdateSkill("Wheelwind", 1); DB.UpdateSkill("Battlecry", 1); DB.UpdateSkill("Earthshake", 1); });
+		Play(save: () => { DB.UpdateSkill("Wheelwind", 1); DB.UpdateSkill("Battlecry", 1); DB.UpdateSkill("Earthshake", 1); });
 		Hero.SetPosition(new Vector3(-7, 0, 1));
 		DF_Monster invader = Spawn(1);
 		Wait(2.5f);
@@ -127,7 +100,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void EarthshakeSlowsTheInvadersInTheAura()
 	{
-		Play(() => DB.UpdateSkill("Earthshake", 1));
+		Play(save: () => DB.UpdateSkill("Earthshake", 1));
 		Hero.SetPosition(new Vector3(-9, 0, 1));
 		DF_Monster invader = Spawn(1);
 		Wait(0.5f);
@@ -141,7 +114,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void HardblowHitsTheTargetHard()
 	{
-		Play(() => DB.UpdateSkill("Hardblow", 1));
+		Play(save: () => DB.UpdateSkill("Hardblow", 1));
 		Hero.SetPosition(new Vector3(-7, 0, 1));
 		DF_Monster invader = Spawn(2);
 		Wait(4);
@@ -176,7 +149,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void BuildingATowerInTheAura()
 	{
-		Play(() => DB.SetTowerGrade("Ice", 1));
+		Play(save: () => DB.SetTowerGrade("Ice", 1));
 		Hero.SetPosition(new Vector3(8, 0, -1));
 		Wait(0.2f);
 		Run(Tap(Tile(2, 4).transform.position));
@@ -225,7 +198,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void BombsIceAndThunder()
 	{
-		Play(() => { DB.SetTowerGrade("Bomb", 1); DB.SetTowerGrade("Ice", 1); DB.SetTowerGrade("Thunder", 1); });
+		Play(save: () => { DB.SetTowerGrade("Bomb", 1); DB.SetTowerGrade("Ice", 1); DB.SetTowerGrade("Thunder", 1); });
 		Build(2);
 		Hero.SetPosition(new Vector3(7, 0, -3));
 		Wait(0.3f);
@@ -244,7 +217,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void ThunderHoldsItsTargetAndHitsEverySecond()
 	{
-		Play(() => DB.SetTowerGrade("Thunder", 1));
+		Play(save: () => DB.SetTowerGrade("Thunder", 1));
 		Build(3);
 		Wait(2.5f);
 		DF_Monster invader = Spawn(2);

@@ -2,20 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class StageTests : GameTest
+public class StageTests : StageTest
 {
-	/// <summary>Arthur, a new hero, plays the stage.</summary>
-	static void Play(int stage = 101)
-	{
-		Start("Start");
-		DB.SetHeroName("Arthur");
-		DB.iStartStageNum = stage;
-		Application.LoadLevel("Stage");
-		Run("wait 4");
-	}
-
-	static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
-	static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
 	static void KillAll() { foreach (DF_Monster m in Invaders) m.OnDamage(100000, false, false); Run("wait 1"); }
 	/// <summary>Through the intro (6 s) and the 5 s before the first wave, and its four invaders.</summary>
 	static void FirstWave() { Wait(11.2f); Wait(6.2f); }

@@ -8,7 +8,6 @@ public class UIListItem : MonoBehaviour
 {
 	public object data;
 	public object Data { get { return data; } set { data = value; } }
-	public string Text { get; internal set; }
 }
 
 public class UIScrollList : MonoBehaviour
@@ -31,7 +30,6 @@ public class UIScrollList : MonoBehaviour
 		go.transform.parent = transform;
 		go.transform.position = transform.position + transform.right * (m_Items.Count * (1f + itemSpacing));
 		UIListItem item = go.GetComponent<UIListItem>() ?? go.AddComponent<UIListItem>();
-		item.Text = text;
 		m_Items.Add(item);
 		return item;
 	}

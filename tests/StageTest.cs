@@ -1,0 +1,35 @@
+// A stage as the game plays it: the save's hero, the stage chosen, the stage scene loaded.
+using System.Linq;
+using UnityEngine;
+
+public abstract class StageTest : GameTest
+{
+	protected static void Play(int stage = 101, System.Action save = null)
+	{
+		Start("Start");
+		DB.SetHeroName("Arthur");
+		if (save != null) save();
+		DB.iStartStageNum = stage;
+		Application.LoadLevel("Stage");
+		Run("wait 4");
+	}
+
+	protected static TestPlayUI UI { get { return Get<TestPlayUI>("PlayUI"); } }
+	protected static DF_HeroCtrl Hero { get { return Get<DF_HeroCtrl>("Hero"); } }
+	protected static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
+
+	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
+	protected static DF_Monster Spawn(int code)
+	{
+		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("New Unit/Invader" + code));
+		go.transform.parent = waves.m_InvadorList.transform;
+		go.name = "Invador";
+		DF_Monster invader = go.GetComponent<DF_Monster>();
+		invader.m_MyManager = waves;
+		invader.SetPathManager(waves.MyPathList[0].GetComponent<DF_PathManager>());
+		waves.m_InvadorList.GetComponent<DF_InvadorListManager>().m_iTotalCount++;
+		Run("wait 1");
+		return invader;
+	}
+}
