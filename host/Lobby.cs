@@ -40,10 +40,7 @@ namespace DFHost
 			hero.transform.parent = panel.transform;
 			hero.m_MyDummy = new GameObject("WeaponDummy").transform;
 			hero.m_MyDummy.parent = hero.transform;
-			hero.Eff_Power = Blank("Eff_Power");
-			hero.Eff_Agility = Blank("Eff_Agility");
-			hero.Eff_Speed = Blank("Eff_Speed");
-			hero.Eff_LevelUp = Blank("Eff_LevelUp");
+			Blanks(hero, "Eff_Power", "Eff_Agility", "Eff_Speed", "Eff_LevelUp");
 			return hero;
 		}
 

@@ -56,21 +56,19 @@ namespace DFHost
 
 		static GameObject Blank(string name) { return Asset(() => new GameObject(name)); }
 
+		/// <summary>Gives the named prefab fields blank prefabs named after them.</summary>
+		static void Blanks(object c, params string[] fields)
+		{
+			foreach (string field in fields) c.GetType().GetField(field).SetValue(c, Blank(field));
+		}
+
 		/// <summary>Resources "DF_DataBase": the save data, its item art and the invaders' effects.</summary>
 		static GameObject DataBase()
 		{
 			DF_DataBase db = Add<DF_DataBase>("DF_DataBase");
 			db.ItemIconList = new Texture[25];
 			db.ItemModelList = new[] { 11, 12, 13, 21, 31 }.SelectMany(t => Enumerable.Range(1, 5).Select(n => Blank("Item" + (t * 100 + n)))).ToArray();
-			db.Eff_ItemDrop01 = Blank("Eff_ItemDrop01");
-			db.Eff_ItemDrop02 = Blank("Eff_ItemDrop02");
-			db.Eff_Res1 = Blank("Eff_Res1");
-			db.Eff_Res2 = Blank("Eff_Res2");
-			db.Eff_Speedy = Blank("Eff_Speedy");
-			db.Eff_Split = Blank("Eff_Split");
-			db.Eff_Sturn = Blank("Eff_Sturn");
-			db.Eff_Warp1 = Blank("Eff_Warp1");
-			db.Eff_Warp2 = Blank("Eff_Warp2");
+			Blanks(db, "Eff_ItemDrop01", "Eff_ItemDrop02", "Eff_Res1", "Eff_Res2", "Eff_Speedy", "Eff_Split", "Eff_Sturn", "Eff_Warp1", "Eff_Warp2");
 			Art.FillTree(db.gameObject);
 			return db.gameObject;
 		}

@@ -134,14 +134,7 @@ namespace DFHost
 				hero.gameObject.AddComponent<DF_HeroInventory>();
 				hero.gameObject.AddComponent<DF_MinimapPos>();
 				hero.Pickmask = 1 << Layer("Tile");
-				hero.PointArrow = Blank("PointArrow");
-				hero.WheelwindEffect = Blank("WheelwindEffect");
-				hero.CastingEffect = Blank("CastingEffect");
-				hero.JumpAttackEffect = Blank("JumpAttackEffect");
-				hero.EarthShakeEffect = Blank("EarthShakeEffect");
-				hero.BurnEffect = Blank("BurnEffect");
-				hero.FearEffect = Blank("FearEffect");
-				hero.SturnEffect = Blank("SturnEffect");
+				Blanks(hero, "PointArrow", "WheelwindEffect", "CastingEffect", "JumpAttackEffect", "EarthShakeEffect", "BurnEffect", "FearEffect", "SturnEffect");
 				Sized(hero, 4, "m_btn_Active_SkillList", "m_btn_UnActive_SkillList");
 				Sized(hero, 10, "m_tDelayNumList");
 
@@ -283,9 +276,7 @@ namespace DFHost
 			invader.m_fItemDropProb = 10;
 			invader.m_fHeight = 0.5f;
 			invader.fUI_Height = 20;
-			invader.DestroyEffect = Blank("DestroyEffect");
-			invader.DamageEffect = Blank("DamageEffect");
-			invader.CriticalEffect = Blank("CriticalEffect");
+			Blanks(invader, "DestroyEffect", "DamageEffect", "CriticalEffect");
 			invader.DamagePoint = Asset(() => Add<DF_DamagePoint>("DamagePoint").gameObject);
 			DF_SpriteControl sprite = Child<DF_SpriteControl>(invader.gameObject, "Sprite");
 			sprite.gameObject.AddComponent<PackedSprite>();
