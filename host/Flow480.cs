@@ -53,7 +53,8 @@ namespace DFHost
 			inventory.m_MySceneMng = shop;
 			inventory.m_MyInventory = inventory.gameObject.AddComponent<DF_HeroInventory>();
 			inventory.m_MyInventory.m_MyMng = inventory;
-			Sized(inventory, 10, "WeaponList", "ShoesList", "RingList");
+			Sized(inventory, 12, "WeaponList", "ShoesList", "RingList");
+			inventory.WeaponItemCount = inventory.ShoesItemCount = inventory.RingItemCount = 12;
 			DF_ShopItemListCtrl items = Add<DF_ShopItemListCtrl>("ShopItems");
 			items.list = List(items.gameObject, "ShopList", items, "ItemClick", new Vector3(-4, 1.5f, 10));
 			items.m_MySceneManager = shop;

@@ -71,7 +71,7 @@ namespace DFHost
 		{
 			SceneCamera();
 			DF_ShopScene scene = Add<DF_ShopScene>("ShopScene");
-			scene.SceneType = 2;
+			scene.MyHeroEquip = Child<DF_HeroEquip>(scene.gameObject, "HeroEquip").gameObject;
 			scene.Inventroy = InventoryPanel960();
 			scene.ItemInfo = ItemInfoPanel();
 		}

@@ -51,7 +51,7 @@ namespace DFHost
 
 		static void RegisterStages()
 		{
-			foreach (int world in new[] { 100, 200, 300, 400 })
+			foreach (int world in new[] { 100, 200, 300 })
 				for (int stage = 1; stage <= 15; stage++)
 				{
 					int number = world + stage;

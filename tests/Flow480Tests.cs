@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Flow480Tests : GameTest
+public class Flow480Tests : StageTest
 {
 	static void Open(string scene, System.Action save = null)
 	{
@@ -72,7 +72,7 @@ public class Flow480Tests : GameTest
 		Open("DF_Shop", () => { PlayerPrefs.SetInt("DF_Hero_WSlot_1", 1103); PlayerPrefs.SetInt("DF_Hero_WSlot_Key_1", 1103 ^ 429012); });
 		Run("pick InventoryList 1");
 		Click("EQUIP");
-		Assert.Equal(1103, DB.GetHeroEquip("Weapon"));
+		Assert.Equal(11030, DB.GetHeroEquip("Weapon"));
 		Assert.True(Shows("DF_DataBase.ItemIconList[2]"));
 		Run("pick InventoryList 1", "pick InventoryList 1");
 		Click("S E L");
@@ -80,6 +80,25 @@ public class Flow480Tests : GameTest
 		Assert.Equal(5800, DB.GetCurGold());
 		Assert.Equal(new object[] { 1101 }, Data("InventoryList"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DF_Hero_WSlot_1"));
+	}
+
+	[Fact]
+	public void AWeaponEquippedInTheShopArmsTheHeroOnTheMap()
+	{
+		Open("DF_Shop", () => { PlayerPrefs.SetInt("DF_Hero_WSlot_1", 1102); PlayerPrefs.SetInt("DF_Hero_WSlot_Key_1", 1102 ^ 429012); });
+		Run("pick InventoryList 1");
+		Click("EQUIP");
+		Application.LoadLevel("DF_MapSelect");
+		Run("wait 3", "pick FirstMaplist 0", "wait 1");
+		Click("DF_MapSelectMain.m_btnStart");
+		Run("wait 4");
+		DF_Knight knight = Get<DF_Knight>("Knight");
+		Assert.Same(knight.m_MyDummy, GameObject.Find("Item1102(Clone)").transform.parent);
+		Assert.Equal(11, knight.iMaxDamage);
+		Hero.SetPosition(new Vector3(-5, 0, -0.5f));
+		DF_Monster invader = Spawn(2);
+		Wait(6.5f);
+		Assert.True(invader.m_iHealth < 120);
 	}
 
 	[Fact]

@@ -23,13 +23,14 @@ public abstract class GameTest : IDisposable
 		Shell.Setup();
 	}
 
-	public void Dispose() { Console.SetOut(m_Out); File.Delete(m_Save); }
+	public void Dispose() { Console.SetOut(m_Out); File.Delete(m_Save); NoErrors(); }
 
-	/// <summary>The scene was loaded, or asked for while it is not registered yet.</summary>
-	protected static bool Reached(string scene) { return Engine.LoadedScene == scene || Engine.Errors.Any(e => e.Contains("'" + scene + "'")); }
+	/// <summary>A script that threw or logged an error fails the test, unless the test expected that error (Expect).</summary>
+	static void NoErrors() { string errors = string.Join("\n", Engine.Errors); Engine.Errors.Clear(); Assert.True(errors == "", errors); }
+	protected static void Expect(string error) { Assert.True(Engine.Errors.RemoveAll(e => e.Contains(error)) > 0, error + " was not logged"); }
 	protected static DF_DataBase DB { get { return Get<DF_DataBase>("DF_DataBase"); } }
 
-	protected static void Start(string scene) { Shell.Start(scene); }
+	protected static void Start(string scene) { NoErrors(); Shell.Start(scene); }
 	protected static void Run(params string[] commands) { foreach (string c in commands) Shell.Run(c); }
 	protected static void Wait(float seconds) { Shell.Frames((int)Math.Round(seconds / 0.02f)); }
 	protected static T Get<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }

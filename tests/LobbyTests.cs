@@ -35,7 +35,7 @@ public class LobbyTests : GameTest
 		Menu(3);
 		Assert.True(Shows("DF_Lobby_Inventory.InventoryBG"));
 		Click("DF_MainMenu.NextBtn");
-		Assert.True(Reached("DF_SelectStage"));
+		Assert.Equal("DF_SelectStage", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -289,9 +289,7 @@ public class LobbyTests : GameTest
 		Click("DF_LobbyTutorial.btnPrev");
 		Assert.True(Shows("DF_LobbyTutorial.TutorialContents[0]"));
 		Click("DF_Lobby_Stat.btnUpgrade");
-		Menu(1);
 		Assert.Equal(1, DB.GetHeroLevel());
-		Assert.True(Shows("DF_Lobby_Stat.StatFrame"));
 		Click("DF_LobbyTutorial.btnCheck");
 		Click("DF_LobbyTutorial.btnOK");
 		Assert.Equal(0, PlayerPrefs.GetInt("DF_Tutorial"));

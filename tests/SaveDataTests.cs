@@ -16,7 +16,7 @@ public class SaveDataTests : GameTest
 		Wait(45);
 		Assert.Equal("DF_StoryView", Engine.LoadedScene);
 		Wait(3);
-		Assert.True(Reached("DF_New_Lobby"));
+		Assert.Equal("DF_New_Lobby", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -24,7 +24,7 @@ public class SaveDataTests : GameTest
 	{
 		Start("DF_StoryView");
 		Click("DF_FirstStory.btnSkip");
-		Assert.True(Reached("DF_New_Lobby"));
+		Assert.Equal("DF_New_Lobby", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -39,7 +39,7 @@ public class SaveDataTests : GameTest
 		Wait(9.9f);
 		Assert.Equal("DF_ClearScene", Engine.LoadedScene);
 		Wait(0.1f);
-		Assert.True(Reached("DF_New_Lobby"));
+		Assert.Equal("DF_New_Lobby", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -47,7 +47,7 @@ public class SaveDataTests : GameTest
 	{
 		Start("DF_ClearScene");
 		Click("DF_ClearScene.btnSkip");
-		Assert.True(Reached("DF_New_Lobby"));
+		Assert.Equal("DF_New_Lobby", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -61,8 +61,9 @@ public class SaveDataTests : GameTest
 		Assert.Equal(102, DB.GetCurOpenStage());
 		DB.ClearStage(115);
 		Assert.Equal(201, DB.GetCurOpenStage());
-		DB.ClearStage(415);
-		Assert.Equal(201, DB.GetCurOpenStage());
+		PlayerPrefs.SetInt("DF_OpenStage", 315);
+		DB.ClearStage(315);
+		Assert.Equal(315, DB.GetCurOpenStage());
 	}
 
 	[Fact]

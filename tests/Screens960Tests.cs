@@ -68,7 +68,7 @@ public class Screens960Tests : GameTest
 		Assert.Contains(GUI.Calls, c => c.Text == "Name: Claymore");
 		Assert.Contains(GUI.Calls, c => c.Text == "Damage: 10 - 15");
 		Click("DF_ItemInfo.m_MyEquipBtn");
-		Assert.Equal(1202, DB.GetHeroEquip("Weapon"));
+		Assert.Equal(12020, DB.GetHeroEquip("Weapon"));
 		Assert.Contains(GUI.Calls, c => c.Image == "DF_DataBase.ItemIconList[6]" && c.Rect.x == 80 && c.Kind == "Button");
 		Click("DF_DataBase.ItemIconList[6]", 0);
 		Click("DF_ItemInfo.m_MyCancelBtn");
@@ -101,7 +101,8 @@ public class Screens960Tests : GameTest
 		Open("DF_ShopScene");
 		Click("DF_DataBase.ItemIconList[6]");
 		Click("DF_ItemInfo.m_MyEquipBtn");
-		Assert.Equal(1202, DB.GetHeroEquip("Weapon"));
+		Assert.Equal(12020, DB.GetHeroEquip("Weapon"));
+		Assert.Contains(GUI.Calls, c => c.Image == "DF_DataBase.ItemIconList[6]" && c.Rect.x == 80 && c.Kind == "Button");
 	}
 
 	[Fact]

@@ -171,6 +171,22 @@ public class StageTests : StageTest
 	}
 
 	[Fact]
+	public void ClearingTheLastWorldsLastStageLeavesTheStageSelectOnIt()
+	{
+		Play(315, () => PlayerPrefs.SetInt("DF_OpenStage", 315));
+		FirstWave();
+		KillAll();
+		Wait(5.1f + 6.2f);
+		KillAll();
+		Wait(10.2f);
+		Assert.Equal(315, DB.GetCurOpenStage());
+		Application.LoadLevel("DF_SelectStage");
+		Run("wait 2");
+		Assert.Equal(315, Get<UIScrollList>("Maplist").Items[14].Data);
+		Assert.True(Shows("DF_SelectStageMain.btnStart"));
+	}
+
+	[Fact]
 	public void PauseAndOptions()
 	{
 		Play();

@@ -41,7 +41,7 @@ public class TitleTests : GameTest
 		Assert.Equal(1234, DB.GetCurGold());
 		Click("DF_StartScene.m_btnContinue");
 		Assert.Contains("JoinLog: continue", Log.ToString());
-		Assert.True(Reached("DF_New_Lobby"));
+		Assert.Equal("DF_New_Lobby", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -72,6 +72,19 @@ public class TitleTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("DF_Tutorial"));
 		Click("DF_StartScene.m_btnOK");
 		Assert.False(Shows("DF_StartScene.OptionBG"));
+	}
+
+	[Fact]
+	public void ANewHeroKeepsTheOptionsChosenBeforeIt()
+	{
+		Start("Start");
+		Click("DF_StartScene.m_btnOption");
+		Click("DF_StartScene.m_btnSound[1]");
+		Click("DF_StartScene.m_btnCheck");
+		Click("DF_StartScene.m_btnOK");
+		NewHero("Arthur");
+		Assert.Equal(0, PlayerPrefs.GetInt("DF_Music"));
+		Assert.Equal(0, PlayerPrefs.GetInt("DF_Tutorial"));
 	}
 
 	[Fact]

@@ -213,7 +213,6 @@ public class DF_DataBase : MonoBehaviour
 
 	public void SetHeroName(string strName)
 	{
-		InitDB();
 		PlayerPrefs.SetString("DF_HeroName", strName);
 	}
 
@@ -392,20 +391,24 @@ public class DF_DataBase : MonoBehaviour
 		return PlayerPrefs.GetInt("DF_Equip_" + strCategory);
 	}
 
+	// 예전 화면은 아이템 번호(1102)를 넘긴다: 스테이지가 읽는 코드(번호*10+등급)로 저장
 	public void SetHeroEquip(string strCategory, int iItem)
 	{
+		if (iItem > 0 && iItem < 10000)
+			iItem *= 10;
 		PlayerPrefs.SetInt("DF_Equip_" + strCategory, iItem);
 	}
 
 	public void HeroUnEquip(string strCategory, int iItem)
 	{
-		if (GetHeroEquip(strCategory) == iItem)
+		int iCur = GetHeroEquip(strCategory);
+		if (iCur == iItem || iCur / 10 == iItem)
 		{
 			SetHeroEquip(strCategory, 0);
 		}
 	}
 
-	// Stage: 101-115, 201-215, 301-315, 401-415
+	// Stage: 101-115, 201-215, 301-315
 	public int GetCurMode()
 	{
 		return PlayerPrefs.GetInt("DF_Mode");
@@ -424,7 +427,7 @@ public class DF_DataBase : MonoBehaviour
 			iNext = (iStage / 100 + 1) * 100 + 1;
 		}
 
-		if (iNext > GetCurOpenStage() && iNext <= 415)
+		if (iNext > GetCurOpenStage() && iNext <= 315)
 		{
 			PlayerPrefs.SetInt("DF_OpenStage", iNext);
 		}

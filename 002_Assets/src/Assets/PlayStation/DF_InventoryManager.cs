@@ -49,9 +49,9 @@ public class DF_InventoryManager : MonoBehaviour
 			list.viewableArea.x = 3;
 		}
 
-		WeaponList = new GameObject[10];
-		ShoesList = new GameObject[10];
-		RingList = new GameObject[10];
+		WeaponList = new GameObject[12];
+		ShoesList = new GameObject[12];
+		RingList = new GameObject[12];
 	}
 	
 	void InitDB()
@@ -180,7 +180,7 @@ public class DF_InventoryManager : MonoBehaviour
 	{
 		if ( m_CurCategory == "Weapon" )
 		{
-			for ( int i=0; i < 10; i++ )
+			for ( int i=0; i < 12; i++ )
 			{
 				if ( WeaponList[i] == null )
 					continue;
@@ -196,7 +196,7 @@ public class DF_InventoryManager : MonoBehaviour
 		
 		if ( m_CurCategory == "Shoes" )
 		{
-			for ( int i=0; i < 10; i++ )
+			for ( int i=0; i < 12; i++ )
 			{
 				if ( ShoesList[i] == null )
 					continue;
@@ -211,7 +211,7 @@ public class DF_InventoryManager : MonoBehaviour
 		
 		if ( m_CurCategory == "Ring" )
 		{
-			for ( int i=0; i < 10; i++ )
+			for ( int i=0; i < 12; i++ )
 			{
 				if ( RingList[i] == null )
 					continue;

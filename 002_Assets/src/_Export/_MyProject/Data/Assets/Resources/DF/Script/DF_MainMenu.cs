@@ -78,9 +78,6 @@ public class DF_MainMenu : MonoBehaviour {
 	
 	
 		
-		// 팝업이나 튜토리얼이 열려 있으면 메뉴 버튼은 동작하지 않는다
-		bool bPopup = GameObject.Find("Lobby_Main").GetComponent<DF_Lobby_Main>().m_bTutorial;
-
 		//선택박스
 		Rect TmpSelBox = new Rect(0, 0, 0, 0);
 		TmpSelBox.x = (m_MyMainmenuCurPos.x - (MainMenuSelBox.width / 2)) * fUIScaleW;
@@ -103,7 +100,7 @@ public class DF_MainMenu : MonoBehaviour {
 				GUI.DrawTexture(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), MainMenuSelList[i]);
 			}
 			else{
-				if(GUI.Button(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), "", MainMenu[i]) && !bPopup){
+				if(GUI.Button(new Rect(DistX * fUIScaleW, MainMenuStartPosY * fUIScaleH, MainMenuSize[i].x * fUIScaleW, MainMenuSize[i].y * fUIScaleH), "", MainMenu[i])){
 					MySndSource.PlayOneShot(ClickSound);
 					m_iCurMainMenu = i;
 					
@@ -132,7 +129,7 @@ public class DF_MainMenu : MonoBehaviour {
 		
 		// 버튼 부분
 		
-		if(GUI.Button(new Rect(595, 544, 173, 82), "", m_btnPrev) && !bPopup){
+		if(GUI.Button(new Rect(595, 544, 173, 82), "", m_btnPrev)){
 			
 			MySndSource.PlayOneShot(ClickSound);
 			
@@ -141,7 +138,7 @@ public class DF_MainMenu : MonoBehaviour {
 			Application.LoadLevelAsync("Start");
 		}
 		
-		if(GUI.Button(new Rect(760, 544, 173, 82), "", NextBtn) && !bPopup){
+		if(GUI.Button(new Rect(760, 544, 173, 82), "", NextBtn)){
 			
 			MySndSource.PlayOneShot(ClickSound);
 			
