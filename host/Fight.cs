@@ -11,6 +11,9 @@ namespace DFHost
 		{
 			Engine.RegisterPrefab("Tower/TowerResources/Construct", () => new GameObject("Construct"));
 			Engine.RegisterPrefab("Effect/Sparks", () => new GameObject("Sparks"));
+			// the project's layer collision matrix: a bomb meets only the invaders
+			for (int layer = 0; layer < 32; layer++)
+				if (layer != Layer("Unit")) Physics.IgnoreLayerCollision(Layer("Bomb"), layer);
 			Engine.RegisterPrefab("Bomb", () =>
 			{
 				DF_BombControl bomb = Missile<DF_BombControl>("Bomb");

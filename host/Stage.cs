@@ -131,6 +131,7 @@ namespace DFHost
 				SphereCollider range = hero.gameObject.AddComponent<SphereCollider>();
 				range.isTrigger = true;
 				range.radius = 1.5f;
+				hero.gameObject.AddComponent<Rigidbody>().useGravity = false;
 				hero.gameObject.AddComponent<DF_HeroInventory>();
 				hero.gameObject.AddComponent<DF_MinimapPos>();
 				hero.Pickmask = 1 << Layer("Tile");
@@ -176,6 +177,7 @@ namespace DFHost
 				SphereCollider body = princess.gameObject.AddComponent<SphereCollider>();
 				body.isTrigger = true;
 				body.radius = 0.3f;
+				princess.gameObject.AddComponent<Rigidbody>().useGravity = false;
 				princess.m_MyCatsle = castle;
 				castle.m_MyPrincess = princess.gameObject;
 				return castle.gameObject;

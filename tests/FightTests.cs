@@ -180,38 +180,52 @@ public class FightTests : StageTest
 	}
 
 	[Fact]
-	public void ArrowsHitAndKillsPayGoldAndScore()
+	public void ArrowsKillAndTheKillPaysGoldAndScore()
 	{
-		Play();
-		DF_TowerControl tower = Build(0);
+		Play(save: () => { DB.SetTowerStat("Arrow", "Damage", 10); DB.SetTowerStat("Arrow", "Speed", 10); });
+		Build(0);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
 		Wait(2.5f);
-		DF_Monster invader = Spawn(1);
-		Wait(19);
-		Assert.True(invader.m_iHealth < 60 || invader == null);
-		int gold = UI.m_iMyGold;
 		PlayerPrefs.SetInt("DF_Boost_State", 1);
-		invader.OnDamage(1000, false, false);
+		DF_Monster invader = Spawn(1);
+		int gold = 0, score = 0;
+		for (int i = 0; i < 1500 && invader != null; i++) { gold = UI.m_iMyGold; score = UI.m_iMyScore; Run("wait 1"); }
+		Assert.True(invader == null);
 		Assert.Equal(gold + 50, UI.m_iMyGold);
-		Assert.Equal(10, UI.m_iMyScore);
+		Assert.Equal(score + 10, UI.m_iMyScore);
 	}
 
 	[Fact]
-	public void BombsIceAndThunder()
+	public void ABombFliesAndExplodesOnceAtItsTargetHurtingEachInvaderInItOnce()
 	{
-		Play(save: () => { DB.SetTowerGrade("Bomb", 1); DB.SetTowerGrade("Ice", 1); DB.SetTowerGrade("Thunder", 1); });
+		Play(save: () => DB.SetTowerGrade("Bomb", 1));
 		Build(2);
-		Hero.SetPosition(new Vector3(7, 0, -3));
-		Wait(0.3f);
-		Run(Tap(Tile(9, 2).transform.position));
-		Wait(1);
-		UI.m_fMyEnergy = 100;
-		Run("wait 1");
-		Click("DF_PlayMain.m_TowerUIList[1]");
-		Wait(4);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		Wait(2.5f);
 		DF_Monster[] invaders = { Spawn(2), Spawn(2) };
-		Wait(21);
-		Assert.All(invaders, m => Assert.True(m.m_iHealth < 120));
-		Assert.True(invaders[0].GetSpeed() < 1.0f || invaders[1].GetSpeed() < 1.0f);
+		GameObject bomb = null;
+		for (int i = 0; i < 1500 && bomb == null; i++) { Run("wait 1"); bomb = GameObject.Find("Bomb"); }
+		DF_BombControl control = bomb.GetComponent<DF_BombControl>();
+		int damage = control.m_iMyDamage, flying = 0;
+		Vector3 target = control.m_goMyTarget.transform.position;
+		for (; bomb != null; flying++) { target = control.m_goMyTarget.transform.position; Run("wait 1"); }
+		Assert.True(flying > 5);
+		Assert.Equal(target, Engine.Objects.Single(g => g.name == "Explosion(Clone)").transform.position);
+		Wait(0.2f);
+		Assert.All(invaders, m => Assert.Equal(120 - damage, m.m_iHealth));
+	}
+
+	[Fact]
+	public void AnIceBallHurtsAndSlowsTheInvader()
+	{
+		Play(save: () => DB.SetTowerGrade("Ice", 1));
+		Build(1);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		Wait(2.5f);
+		DF_Monster invader = Spawn(2);
+		for (int i = 0; i < 1500 && invader.m_iHealth == 120; i++) Run("wait 1");
+		Assert.True(invader.m_iHealth < 120);
+		Assert.True(invader.GetSpeed() < 1.0f);
 	}
 
 	[Fact]

@@ -30,7 +30,8 @@ public abstract class GameTest : IDisposable
 	protected static void Expect(string error) { Assert.True(Engine.Errors.RemoveAll(e => e.Contains(error)) > 0, error + " was not logged"); }
 	protected static DF_DataBase DB { get { return Get<DF_DataBase>("DF_DataBase"); } }
 
-	protected static void Start(string scene) { NoErrors(); Shell.Start(scene); }
+	/// <summary>Loads the scene on a fresh world; chance runs the same way in every test.</summary>
+	protected static void Start(string scene) { NoErrors(); UnityEngine.Random.seed = 1; Shell.Start(scene); }
 	protected static void Run(params string[] commands) { foreach (string c in commands) Shell.Run(c); }
 	protected static void Wait(float seconds) { Shell.Frames((int)Math.Round(seconds / 0.02f)); }
 	protected static T Get<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }

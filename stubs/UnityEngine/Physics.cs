@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics: box and sphere colliders in world space (scale included, boxes kept
-// axis-aligned), raycasts against them, and trigger messages for overlapping pairs with a trigger.
+// axis-aligned), raycasts against them, and trigger messages for overlapping pairs with a trigger, where one of the
+// two has a Rigidbody (on its object or a parent) and the layer collision matrix lets their layers meet.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,6 +113,27 @@ namespace UnityEngine
 	public static class Physics
 	{
 		static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+		static readonly HashSet<(int, int)> s_IgnoredLayers = new HashSet<(int, int)>();
+
+		/// <summary>The layer collision matrix, a project setting: colliders of these two layers never meet.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2)
+		{
+			s_IgnoredLayers.Add((layer1, layer2));
+			s_IgnoredLayers.Add((layer2, layer1));
+		}
+
+		static bool HasBody(Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null) return true;
+			return false;
+		}
+
+		static bool Meet(Collider a, Collider b)
+		{
+			return (a.isTrigger || b.isTrigger) && a.m_GameObject != b.m_GameObject
+				&& !s_IgnoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)) && a.Overlaps(b);
+		}
 
 		static Collider[] All()
 		{
@@ -143,11 +165,11 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			Collider[] all = All();
+			bool[] body = all.Select(HasBody).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
-					if ((all[i].isTrigger || all[j].isTrigger) && all[i].m_GameObject != all[j].m_GameObject && all[i].Overlaps(all[j]))
-						now.Add((all[i], all[j]));
+					if ((body[i] || body[j]) && Meet(all[i], all[j])) now.Add((all[i], all[j]));
 			foreach ((Collider, Collider) pair in now) Message(pair, s_Touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach ((Collider, Collider) pair in s_Touching.Where(p => !now.Contains(p) && p.Item1.Live && p.Item2.Live).ToArray()) Message(pair, "OnTriggerExit");
 			s_Touching = now;
@@ -161,7 +183,8 @@ namespace UnityEngine
 
 		static void Send(Collider to, Collider other, string message)
 		{
-			if (!to.Live || !other.Live) return;
+			// an object a script has destroyed in this step takes no further part in it
+			if (!to.Live || !other.Live || Engine.s_PendingDestroy.Contains(to.gameObject) || Engine.s_PendingDestroy.Contains(other.gameObject)) return;
 			foreach (MonoBehaviour b in to.gameObject.m_Components.OfType<MonoBehaviour>().ToArray())
 				if (b.enabled && b.m_Awoken) Engine.Call(b, Engine.Method(b.GetType(), message, typeof(Collider)), other);
 		}
