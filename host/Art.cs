@@ -1,7 +1,7 @@
 // Missing art is a blank placeholder: the null texture, sound and material fields of a built component
 // (and the null entries of its arrays, sized by the builder at the length the screen indexes) get blank
-// placeholders named <Class>.<field>[i]; unnamed GUI styles get that name, so a printed screen says
-// which control is where.
+// placeholders named <Class>.<field>[i]; unnamed GUI styles get that name and styles without a background a
+// placeholder background of that name, so a printed screen says which control is where.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -35,10 +35,14 @@ namespace DFHost
 
 		static object Blank(Type t, object value, string name)
 		{
-			GUIStyle style = value as GUIStyle;
-			if (style != null && style.name == "") style.name = name;
+			if (t == typeof(GUIStyle))
+			{
+				GUIStyle style = value as GUIStyle ?? new GUIStyle();
+				if (style.name == "") style.name = name;
+				if (style.normal.background == null) style.normal.background = new Texture2D(64, 64) { name = name };
+				return style;
+			}
 			if (value != null) return value;
-			if (t == typeof(GUIStyle)) return new GUIStyle { name = name };
 			if (t == typeof(Texture) || t == typeof(Texture2D)) return new Texture2D(64, 64) { name = name };
 			if (t == typeof(AudioClip)) return new AudioClip { name = name };
 			if (t == typeof(Material)) return new Material { name = name };

@@ -1,5 +1,5 @@
 // Scene "DF_SelectStage", scene "Stage" and the prefabs a stage is built from: Resources "Stage/<n>" (one plain
-// layout for every stage number) with its camera, map, hero, castle, play process, wave manager and HUD, and the
+// layout for every stage number, its waves by the stage) with its camera, map, hero, castle, play process, wave manager and HUD, and the
 // invaders "New Unit/Invader<code>". The map spans x -12..12 and z -8..8 in tiles of 2, as the minimap reads it;
 // the path runs along z = -1 from x = -11 to the castle at x = 11, its points 2 apart as the invaders walk them.
 using System.Linq;
@@ -46,7 +46,7 @@ namespace DFHost
 		static void StageScene()
 		{
 			Add<DF_SceneCheck>("Camera").gameObject.AddComponent<Camera>();
-			Add<DF_StageManager>("StageManager");
+			Add<DF_StageManager>("StageManager").TestStageNum = 101;
 		}
 
 		static void RegisterStages()
@@ -72,7 +72,7 @@ namespace DFHost
 			stage.MyHero = Hero();
 			stage.MyCastle = Castle();
 			stage.MyProcess = PlayProcess();
-			stage.MyWaveManager = WaveManager();
+			stage.MyWaveManager = WaveManager(number % 100);
 			stage.MyPlayUI = PlayUI();
 			return stage.gameObject;
 		}
@@ -212,7 +212,8 @@ namespace DFHost
 			return Asset(() => { Warrning notice = Add<Warrning>(name); notice.m_MyContents = text; return notice.gameObject; });
 		}
 
-		static GameObject WaveManager()
+		/// <summary>Two waves; from a world's 6th stage the first brings the invaders with abilities, and its 15th ends with the boss.</summary>
+		static GameObject WaveManager(int stage)
 		{
 			return Asset(() =>
 			{
@@ -223,11 +224,12 @@ namespace DFHost
 				waves.WaveClear = Notice("WaveClear", "Wave Clear!");
 				DF_WavePath path = Child<DF_WavePath>(waves.gameObject, "WavePath1");
 				path.MyPathNum = 1;
-				path.MyWaveList = new[] { Wave(path, 1, new[] { 1, 1, 1, 1 }, 1.5f, 1f), Wave(path, 2, new[] { 1, 2, 1, 2 }, 1.5f, 1.2f) };
-				path.TotalWaveCount = 2;
+				path.MyWaveList = new[] { Wave(path, 1, stage < 6 ? new[] { 1, 1, 1, 1 } : new[] { 3, 4, 5, 6, 7 }, 1.5f, 1f), Wave(path, 2, new[] { 1, 2, 1, 2 }, 1.5f, 1.2f) };
+				if (stage == 15) path.MyWaveList = path.MyWaveList.Append(Wave(path, 3, new[] { 9 }, 1.5f, 1f)).ToArray();
+				path.TotalWaveCount = path.MyWaveList.Length;
 				waves.MyPathManager = new[] { path.gameObject };
 				waves.m_iMyPathCount = 1;
-				waves.m_iTotalWaveCount = 2;
+				waves.m_iTotalWaveCount = path.TotalWaveCount;
 				waves.WeaponDropProb = 50;
 				waves.RingDropProb = 25;
 				waves.ShoesDropProb = 25;

@@ -4,11 +4,18 @@ using Xunit;
 
 public class AbilityTests : StageTest
 {
+	/// <summary>Plays a world's 10th stage, the hero out of the way, until its first wave brings the invader with the ability.</summary>
+	static DF_Monster Brought(System.Func<DF_Monster, bool> ability)
+	{
+		Play(110);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		return KillUntil(ability);
+	}
+
 	[Fact]
 	public void CrouchingCutsTheDamageWhileCrouched()
 	{
-		Play();
-		DF_Monster invader = Spawn(3);
+		DF_Monster invader = Brought(m => m.m_bCrouching);
 		invader.OnDamage(10, false, false);
 		Assert.Equal("Crouching", invader.GetComponentInChildren<PackedSprite>().PlayingAnim);
 		float x = invader.transform.position.x;
@@ -23,12 +30,12 @@ public class AbilityTests : StageTest
 	[Fact]
 	public void ResurrectionRevivesWithFullHealthOnce()
 	{
-		Play();
-		DF_Monster invader = Spawn(4);
+		DF_Monster invader = Brought(m => m.m_bResurrection);
 		invader.OnDamage(500, false, false);
 		Run("wait 1");
-		Assert.NotNull(invader);
+		Assert.False(invader == null);
 		Assert.Equal(0, invader.m_iHealth);
+		Assert.NotNull(GameObject.Find("Eff_Res1(Clone)"));
 		Wait(2.1f);
 		Assert.Equal(100, invader.m_iHealth);
 		invader.OnDamage(500, false, false);
@@ -39,12 +46,12 @@ public class AbilityTests : StageTest
 	[Fact]
 	public void SpeedyRunsFasterForAWhileWhenHit()
 	{
-		Play();
-		DF_Monster invader = Spawn(5);
+		DF_Monster invader = Brought(m => m.m_bSpeedy);
 		float speed = invader.GetSpeed();
 		invader.OnDamage(1, false, false);
 		Wait(1.2f);
 		Assert.Equal(speed + 1, invader.GetSpeed(), 2);
+		Assert.NotNull(GameObject.Find("Eff_Speedy(Clone)"));
 		Wait(2.2f);
 		Assert.Equal(speed, invader.GetSpeed(), 2);
 	}
@@ -52,8 +59,7 @@ public class AbilityTests : StageTest
 	[Fact]
 	public void WarpJumpsAlongThePath()
 	{
-		Play();
-		DF_Monster invader = Spawn(6);
+		DF_Monster invader = Brought(m => m.m_bWarp);
 		Wait(3.3f);
 		int path = invader.GetCurPathNum();
 		Wait(0.5f);
@@ -64,34 +70,43 @@ public class AbilityTests : StageTest
 	[Fact]
 	public void SplitMakesSmallerInvadersThatCount()
 	{
-		Play();
-		DF_Monster invader = Spawn(7);
+		DF_Monster invader = Brought(m => m.m_bSplit);
+		int count = Get<DF_InvadorListManager>("InvadorList").m_iTotalCount;
 		invader.OnDamage(500, false, false);
 		Run("wait 2");
 		Assert.Equal(2, Invaders.Count(m => m.name == "Invador_Split"));
-		Assert.Equal(2, Get<DF_InvadorListManager>("InvadorList").m_iTotalCount);
+		Assert.NotNull(GameObject.Find("Eff_Split(Clone)"));
+		Assert.Equal(count + 1, Get<DF_InvadorListManager>("InvadorList").m_iTotalCount);
 	}
 
 	[Fact]
 	public void TheBossFreezesTowersAndTroublesTheHero()
 	{
-		Start("Start");
-		DB.iStartStageNum = 101;
-		Application.LoadLevel("Stage");
-		Run("wait 4");
+		Play(115);
 		Vector3 tile = GameObject.Find("Tile9_4").transform.position;
 		Vector3 s = Camera.main.WorldToScreenPoint(tile);
 		Run("click " + s.x + " " + (Screen.height - s.y));
 		Wait(1);
 		Click("DF_PlayMain.m_TowerUIList[0]");
-		Wait(2.5f);
 		DF_TowerControl tower = GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
-		DF_HeroCtrl hero = Get<DF_HeroCtrl>("Hero");
-		hero.SetPosition(new Vector3(-8, 0, -0.5f));
-
-		DF_Monster boss = Spawn(9);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		DF_Monster boss = KillUntil(m => m.GetComponent<DF_Boss>() != null);
 		Assert.Equal("DF_SoundManager.TheamaBoss", Get<AudioSource>("SoundManager").clip.name);
-		Wait(6.2f);
+		bool stunned = false, feared = false, energyBurnt = false, manaBurnt = false;
+		for (int i = 0; i < 700; i++)
+		{
+			Hero.SetPosition(boss.transform.position + new Vector3(0, 0, 0.5f));
+			float energy = UI.m_fMyEnergy, mana = UI.m_fMyMana;
+			Run("wait 1");
+			stunned |= GameObject.Find("SturnEffect(Clone)") != null;
+			feared |= GameObject.Find("FearEffect(Clone)") != null;
+			energyBurnt |= UI.m_fMyEnergy < energy;
+			manaBurnt |= UI.m_fMyMana < mana;
+		}
+		Assert.True(stunned);
+		Assert.True(feared);
+		Assert.True(energyBurnt);
+		Assert.True(manaBurnt);
 		Assert.Equal("Frozen", tower.m_MyTS);
 		GameObject box = GameObject.Find("FrozenBox(Clone)");
 		Vector3 b = Camera.main.WorldToScreenPoint(box.transform.position);
@@ -99,7 +114,6 @@ public class AbilityTests : StageTest
 		Run("wait 2");
 		Assert.True(box == null);
 		Assert.Equal("Wait", tower.m_MyTS);
-		Assert.True(UI.m_fMyEnergy < 100 || UI.m_fMyMana < 100);
 	}
 
 	[Fact]

@@ -18,6 +18,22 @@ public abstract class StageTest : GameTest
 	protected static DF_HeroCtrl Hero { get { return Get<DF_HeroCtrl>("Hero"); } }
 	protected static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
 
+	/// <summary>Kills each invader the frame after it comes, wave after wave, until the one looked for comes (it is left alive)
+	/// or the stage is cleared.</summary>
+	protected static DF_Monster KillUntil(System.Func<DF_Monster, bool> wanted)
+	{
+		DF_Monster[] seen = { };
+		for (int i = 0; i < 5000 && !UI.m_bClearStage; i++)
+		{
+			DF_Monster found = Invaders.FirstOrDefault(wanted);
+			if (found != null) { Run("wait 1"); return found; }
+			foreach (DF_Monster m in seen.Where(m => m != null)) m.OnDamage(100000, false, false);
+			seen = Invaders;
+			Run("wait 1");
+		}
+		return null;
+	}
+
 	/// <summary>Brings an invader onto the path as DF_WavePath does.</summary>
 	protected static DF_Monster Spawn(int code)
 	{

@@ -7,7 +7,6 @@ public class StageTests : StageTest
 	static void KillAll() { foreach (DF_Monster m in Invaders) m.OnDamage(100000, false, false); Run("wait 1"); }
 	/// <summary>Through the intro (6 s) and the 5 s before the first wave, and its four invaders.</summary>
 	static void FirstWave() { Wait(11.2f); Wait(6.2f); }
-
 	[Fact]
 	public void StageSelectOpensWorldsByTheSave()
 	{
@@ -86,6 +85,21 @@ public class StageTests : StageTest
 	}
 
 	[Fact]
+	public void InvadersWithAbilitiesComeFromAWorldsSixthStage()
+	{
+		System.Func<DF_Monster, bool> ability = m => m.m_bCrouching || m.m_bResurrection || m.m_bSpeedy || m.m_bWarp || m.m_bSplit;
+		Play(205);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		Wait(11.2f + 6.2f);
+		Assert.Equal(4, Invaders.Length);
+		Assert.DoesNotContain(Invaders, m => ability(m));
+		Play(206);
+		Hero.SetPosition(new Vector3(-9, 0, 7));
+		Wait(11.2f + 7.7f);
+		Assert.Equal(5, Invaders.Count(m => ability(m)));
+	}
+
+	[Fact]
 	public void AnInvaderAtTheCastleTakesThePrincessBack()
 	{
 		Play();
@@ -159,11 +173,8 @@ public class StageTests : StageTest
 	public void ClearingAWorldsLastStageShowsTheClearScene()
 	{
 		Play(115);
-		FirstWave();
-		KillAll();
 		UI.m_iLife = 4;
-		Wait(5.1f + 6.2f);
-		KillAll();
+		KillUntil(m => false);
 		Wait(10.2f);
 		Assert.Equal(2, PlayerPrefs.GetInt("DF_Star_15"));
 		Assert.Equal(201, DB.GetCurOpenStage());
@@ -174,11 +185,9 @@ public class StageTests : StageTest
 	public void ClearingTheLastWorldsLastStageLeavesTheStageSelectOnIt()
 	{
 		Play(315, () => PlayerPrefs.SetInt("DF_OpenStage", 315));
-		FirstWave();
-		KillAll();
-		Wait(5.1f + 6.2f);
-		KillAll();
+		KillUntil(m => false);
 		Wait(10.2f);
+		Assert.Equal("DF_ClearScene", Engine.LoadedScene);
 		Assert.Equal(315, DB.GetCurOpenStage());
 		Application.LoadLevel("DF_SelectStage");
 		Run("wait 2");
