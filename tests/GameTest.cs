@@ -25,9 +25,8 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose() { Console.SetOut(m_Out); File.Delete(m_Save); NoErrors(); }
 
-	/// <summary>A script that threw or logged an error fails the test, unless the test expected that error (Expect).</summary>
+	/// <summary>A script that threw or logged an error fails the test.</summary>
 	static void NoErrors() { string errors = string.Join("\n", Engine.Errors); Engine.Errors.Clear(); Assert.True(errors == "", errors); }
-	protected static void Expect(string error) { Assert.True(Engine.Errors.RemoveAll(e => e.Contains(error)) > 0, error + " was not logged"); }
 	protected static DF_DataBase DB { get { return Get<DF_DataBase>("DF_DataBase"); } }
 
 	/// <summary>Loads the scene on a fresh world; chance runs the same way in every test.</summary>

@@ -14,7 +14,6 @@ public class ImportTests : GameTest
 	public void TheWorkbooksFillTheInvadersAndEveryWorldsWaves()
 	{
 		Start("GOP_UpdateData");
-		Assert.Empty(Engine.Errors);
 		GOP_UpdateData import = Get<GOP_UpdateData>("GOP_UpdateData");
 		Assert.Contains("Dbq=" + Application.dataPath + "/Data/Wave_Data.xls;", Log.ToString());
 

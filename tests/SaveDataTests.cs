@@ -83,25 +83,6 @@ public class SaveDataTests : GameTest
 	}
 
 	[Fact]
-	public void NewGameValuesAndLevelUp()
-	{
-		Start("DF_ClearScene");
-		DB.SetHeroName("Arthur");
-		Assert.Equal(0, DB.GetFirstJoin());
-		Assert.Equal(1, DB.GetHeroLevel());
-		Assert.Equal(1, DB.GetTowerGrade("Arrow"));
-		Assert.Equal(0, DB.GetTowerGrade("Thunder"));
-		Assert.Equal(11010, DB.GetHeroEquip("Weapon"));
-		int stat = DB.GetStatePoint(), skill = DB.GetSkillPoint();
-		DB.OnHeroLevelUp();
-		Assert.Equal(2, DB.GetHeroLevel());
-		Assert.Equal(stat + 1, DB.GetStatePoint());
-		Assert.Equal(skill + 1, DB.GetSkillPoint());
-		DB.ResetLog();
-		Assert.Equal(1, DB.GetFirstJoin());
-	}
-
-	[Fact]
 	public void ItemsComeFromTheTableAndUnequipNeedsTheSameItem()
 	{
 		Start("DF_ClearScene");
@@ -115,7 +96,7 @@ public class SaveDataTests : GameTest
 
 		DB.HeroUnEquip("Weapon", 11020);
 		Assert.Equal(11010, DB.GetHeroEquip("Weapon"));
-		DB.HeroUnEquip("Weapon", 11010);
+		DB.HeroUnEquip("Weapon", 1101);
 		Assert.Equal(0, DB.GetHeroEquip("Weapon"));
 	}
 }

@@ -45,18 +45,25 @@ public class Screens960Tests : GameTest
 	public void StatSceneSkillsStopAtFiveAndReset()
 	{
 		Start("Start");
-		PlayerPrefs.SetInt("DF_SkillPoint", 8);
+		PlayerPrefs.SetInt("DF_StatPoint", 0);
+		PlayerPrefs.SetInt("DF_SkillPoint", 6);
 		Application.LoadLevel("DF_StatScene");
 		Run("wait 3");
 		Click("DF_StatScene.m_SkillLockIconList[0]");
 		Click("DF_StatScene.m_btnLearn");
 		for (int i = 0; i < 6; i++) Click("DF_StatScene.m_btnPlus", 0);
-		Click("DF_StatScene.m_btnMinus", 0);
-		Assert.Contains(GUI.Calls, c => c.Image == "DF_StatScene.m_SkillIconList[0]");
 		Application.LoadLevel("DF_StatScene");
 		Run("wait 3");
-		Assert.Equal(4, DB.GetCurSkill("Aura"));
-		Assert.Equal(4, DB.GetSkillPoint());
+		Assert.Equal(5, DB.GetCurSkill("Aura"));
+		Assert.Equal(1, DB.GetSkillPoint());
+		Click("DF_StatScene.m_SkillLockIconList[1]");
+		Click("DF_StatScene.m_btnLearn");
+		Click("DF_StatScene.m_btnReset");
+		Assert.True(Shows("DF_StatScene.m_SkillLockIconList[1]"));
+		Application.LoadLevel("DF_StatScene");
+		Run("wait 3");
+		Assert.Equal(0, DB.GetCurSkill("Morale"));
+		Assert.Equal(1, DB.GetSkillPoint());
 	}
 
 	[Fact]
@@ -118,7 +125,7 @@ public class Screens960Tests : GameTest
 		Click("DF_TowerScene.UnlockBtn");
 		Assert.Equal(1, DB.GetTowerGrade("Ice"));
 		Assert.Equal(1500, DB.GetCurGold());
-		Assert.True(Shows("DF_TowerScene.MyIceBtn") || Shows("DF_TowerScene.SelectBoxList[2]"));
+		Assert.True(Shows("DF_TowerScene.SelectBoxList[2]"));
 		Click("DF_TowerScene.MyLockThunderBtn");
 		Click("DF_TowerScene.UnlockBtn");
 		Assert.Equal(0, DB.GetTowerGrade("Thunder"));

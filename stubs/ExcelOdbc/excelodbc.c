@@ -18,11 +18,12 @@ static void *real(const char *name)
 	return driver ? dlsym(driver, name) : NULL;
 }
 
-/* "Driver={...}; DriverId=790; Dbq=file;" -> "Database=file;": Dbq names the database, Driver and DriverId go,
- * the rest is kept. */
+/* "Driver={...}; DriverId=790; Dbq=file;" -> "NoCreat=1;Database=file;": Dbq names the database, Driver and
+ * DriverId go, the rest is kept; as Excel's driver, it fails on a missing workbook rather than create one. */
 static char *rewrite(const char *in)
 {
-	char *out = calloc(strlen(in) + 16, 1), *copy = strdup(in), *save = NULL;
+	char *out = calloc(strlen(in) + 32, 1), *copy = strdup(in), *save = NULL;
+	strcpy(out, "NoCreat=1;");
 	for (char *part = strtok_r(copy, ";", &save); part; part = strtok_r(NULL, ";", &save))
 	{
 		while (*part == ' ') part++;
