@@ -8,7 +8,7 @@ public class AbilityTests : StageTest
 	static DF_Monster Brought(System.Func<DF_Monster, bool> ability)
 	{
 		Play(110);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		return KillUntil(ability);
 	}
 
@@ -83,13 +83,8 @@ public class AbilityTests : StageTest
 	public void TheBossFreezesTowersAndTroublesTheHero()
 	{
 		Play(115);
-		Vector3 tile = GameObject.Find("Tile9_4").transform.position;
-		Vector3 s = Camera.main.WorldToScreenPoint(tile);
-		Run("click " + s.x + " " + (Screen.height - s.y));
-		Wait(1);
-		Click("DF_PlayMain.m_TowerUIList[0]");
-		DF_TowerControl tower = GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		DF_TowerControl tower = Build(0);
+		HeroAside();
 		DF_Monster boss = KillUntil(m => m.GetComponent<DF_Boss>() != null);
 		Assert.Equal("DF_SoundManager.TheamaBoss", Get<AudioSource>("SoundManager").clip.name);
 		bool stunned = false, feared = false, energyBurnt = false, manaBurnt = false;
@@ -109,8 +104,7 @@ public class AbilityTests : StageTest
 		Assert.True(manaBurnt);
 		Assert.Equal("Frozen", tower.m_MyTS);
 		GameObject box = GameObject.Find("FrozenBox(Clone)");
-		Vector3 b = Camera.main.WorldToScreenPoint(box.transform.position);
-		for (int i = 0; i < 3; i++) Run("click " + b.x + " " + (Screen.height - b.y));
+		for (int i = 0; i < 3; i++) Run(Tap(box.transform.position));
 		Run("wait 2");
 		Assert.True(box == null);
 		Assert.Equal("Wait", tower.m_MyTS);

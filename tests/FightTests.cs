@@ -8,21 +8,6 @@ public class FightTests : StageTest
 	{
 		return Engine.Objects.FirstOrDefault(g => g.name == name && g.transform.parent == parent.transform);
 	}
-	static DF_Tile Tile(int x, int z) { return GameObject.Find("Tile" + x + "_" + z).GetComponent<DF_Tile>(); }
-	static string Tap(Vector3 world)
-	{
-		Vector3 s = Camera.main.WorldToScreenPoint(world);
-		return "click " + s.x + " " + (Screen.height - s.y);
-	}
-
-	/// <summary>Builds a tower of the kind (menu button 0 Arrow, 1 Ice, 2 Bomb, 3 Thunder) on the tile beside the hero.</summary>
-	static DF_TowerControl Build(int kind)
-	{
-		Run(Tap(Tile(9, 4).transform.position));
-		Wait(1);
-		Click("DF_PlayMain.m_TowerUIList[" + kind + "]");
-		return GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
-	}
 
 	[Fact]
 	public void TheJoystickMovesTheHeroFourWaysOrFree()
@@ -184,7 +169,7 @@ public class FightTests : StageTest
 	{
 		Play(save: () => { DB.SetTowerStat("Arrow", "Damage", 10); DB.SetTowerStat("Arrow", "Speed", 10); });
 		Build(0);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		Wait(2.5f);
 		PlayerPrefs.SetInt("DF_Boost_State", 1);
 		DF_Monster invader = Spawn(1);
@@ -200,7 +185,7 @@ public class FightTests : StageTest
 	{
 		Play(save: () => DB.SetTowerGrade("Bomb", 1));
 		Build(2);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		Wait(2.5f);
 		DF_Monster[] invaders = { Spawn(2), Spawn(2) };
 		GameObject bomb = null;
@@ -220,7 +205,7 @@ public class FightTests : StageTest
 	{
 		Play(save: () => DB.SetTowerGrade("Ice", 1));
 		Build(1);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		Wait(2.5f);
 		DF_Monster invader = Spawn(2);
 		for (int i = 0; i < 1500 && invader.m_iHealth == 120; i++) Run("wait 1");

@@ -18,6 +18,25 @@ public abstract class StageTest : GameTest
 	protected static DF_HeroCtrl Hero { get { return Get<DF_HeroCtrl>("Hero"); } }
 	protected static DF_Monster[] Invaders { get { return Engine.Objects.Select(g => g.GetComponent<DF_Monster>()).Where(m => m != null).ToArray(); } }
 
+	protected static DF_Tile Tile(int x, int z) { return GameObject.Find("Tile" + x + "_" + z).GetComponent<DF_Tile>(); }
+	protected static string Tap(Vector3 world)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(world);
+		return "click " + s.x + " " + (Screen.height - s.y);
+	}
+
+	/// <summary>Builds a tower of the kind (menu button 0 Arrow, 1 Ice, 2 Bomb, 3 Thunder) on the tile beside the hero.</summary>
+	protected static DF_TowerControl Build(int kind)
+	{
+		Run(Tap(Tile(9, 4).transform.position));
+		Wait(1);
+		Click("DF_PlayMain.m_TowerUIList[" + kind + "]");
+		return GameObject.Find("TowerList").GetComponentInChildren<DF_TowerControl>();
+	}
+
+	/// <summary>Puts the hero in a corner of the map, away from the path and the towers.</summary>
+	protected static void HeroAside() { Hero.SetPosition(new Vector3(-9, 0, 7)); }
+
 	/// <summary>Kills each invader the frame after it comes, wave after wave, until the one looked for comes (it is left alive)
 	/// or the stage is cleared.</summary>
 	protected static DF_Monster KillUntil(System.Func<DF_Monster, bool> wanted)

@@ -7,6 +7,7 @@ public class StageTests : StageTest
 	static void KillAll() { foreach (DF_Monster m in Invaders) m.OnDamage(100000, false, false); Run("wait 1"); }
 	/// <summary>Through the intro (6 s) and the 5 s before the first wave, and its four invaders.</summary>
 	static void FirstWave() { Wait(11.2f); Wait(6.2f); }
+
 	[Fact]
 	public void StageSelectOpensWorldsByTheSave()
 	{
@@ -89,12 +90,12 @@ public class StageTests : StageTest
 	{
 		System.Func<DF_Monster, bool> ability = m => m.m_bCrouching || m.m_bResurrection || m.m_bSpeedy || m.m_bWarp || m.m_bSplit;
 		Play(205);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		Wait(11.2f + 6.2f);
 		Assert.Equal(4, Invaders.Length);
 		Assert.DoesNotContain(Invaders, m => ability(m));
 		Play(206);
-		Hero.SetPosition(new Vector3(-9, 0, 7));
+		HeroAside();
 		Wait(11.2f + 7.7f);
 		Assert.Equal(5, Invaders.Count(m => ability(m)));
 	}
