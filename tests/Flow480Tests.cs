@@ -59,7 +59,7 @@ public class Flow480Tests : StageTest
 		Click("B U Y");
 		Assert.Equal(new object[] { 1101, 1102 }, Data("InventoryList"));
 		Assert.Equal(2000, DB.GetCurGold());
-		Assert.Equal(1102, PlayerPrefs.GetInt("DF_Hero_WSlot_1"));
+		Assert.Equal(11020, PlayerPrefs.GetInt("DF_Hero_WSlot_1"));
 		Run("pick ShopList 4", "pick ShopList 4");
 		Click("B U Y");
 		Assert.Equal(2, Data("InventoryList").Length);
@@ -80,6 +80,31 @@ public class Flow480Tests : StageTest
 		Assert.Equal(5800, DB.GetCurGold());
 		Assert.Equal(new object[] { 1101 }, Data("InventoryList"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DF_Hero_WSlot_1"));
+	}
+
+	[Fact]
+	public void SellingTheNewGamesSwordKeepsItSold()
+	{
+		Open("DF_Shop");
+		Run("pick InventoryList 0");
+		Click("S E L");
+		Application.LoadLevel("DF_Shop");
+		Run("wait 3");
+		Assert.Empty(Data("InventoryList"));
+		Assert.Equal(5100, DB.GetCurGold());
+	}
+
+	[Fact]
+	public void AnItemBoughtInTheShopIsInTheNewLobby()
+	{
+		Open("DF_Shop", () => PlayerPrefs.SetInt("DF_Tutorial", 0));
+		Run("pick ShopList 1");
+		Click("B U Y");
+		Application.LoadLevel("DF_New_Lobby");
+		Run("wait 3");
+		Click("DF_MainMenu.MainMenu[3]");
+		Click("DF_DataBase.ItemIconList[1]");
+		Assert.Contains(GUI.Calls, c => c.Text == "Long Sword");
 	}
 
 	[Fact]

@@ -4,15 +4,15 @@ using Xunit;
 
 public class Screens960Tests : GameTest
 {
-	/// <summary>Arthur's save as the 960×640 screens keep it: plain item numbers.</summary>
+	/// <summary>Arthur's save with two weapons in the code form, number×10+grade.</summary>
 	static void Open(string scene)
 	{
 		Start("Start");
 		DB.SetHeroName("Arthur");
-		PlayerPrefs.SetInt("DF_Hero_WSlot_0", 1101);
-		PlayerPrefs.SetInt("DF_Hero_WSlot_Key_0", 1101 ^ 429012);
-		PlayerPrefs.SetInt("DF_Hero_WSlot_1", 1202);
-		PlayerPrefs.SetInt("DF_Hero_WSlot_Key_1", 1202 ^ 429012);
+		PlayerPrefs.SetInt("DF_Hero_WSlot_0", 11010);
+		PlayerPrefs.SetInt("DF_Hero_WSlot_Key_0", 11010 ^ 429012);
+		PlayerPrefs.SetInt("DF_Hero_WSlot_1", 12020);
+		PlayerPrefs.SetInt("DF_Hero_WSlot_Key_1", 12020 ^ 429012);
 		DB.SetHeroEquip("Weapon", 1101);
 		Application.LoadLevel(scene);
 		Run("wait 3");
@@ -94,7 +94,7 @@ public class Screens960Tests : GameTest
 		Run("pick ShopList 0");
 		Assert.Contains(GUI.Calls, c => c.Text == "Price: 1000");
 		Click("DF_ItemInfo.m_MyBuyBtn");
-		Assert.Equal(3101, PlayerPrefs.GetInt("DF_Hero_RSlot_0"));
+		Assert.Equal(31010, PlayerPrefs.GetInt("DF_Hero_RSlot_0"));
 		Assert.Equal(4000, DB.GetCurGold());
 		Run("pick ShopList 4");
 		Click("DF_ItemInfo.m_MyBuyBtn");
