@@ -392,17 +392,25 @@ public class DF_DataBase : MonoBehaviour
 	}
 
 	// 예전 화면은 아이템 번호(1102)를 넘긴다: 스테이지가 읽는 코드(번호*10+등급)로 저장
+	public static int ItemCode(int iItem)
+	{
+		return (iItem > 0 && iItem < 10000) ? iItem * 10 : iItem;
+	}
+
+	// 저장된 코드 또는 번호가 그 아이템인가
+	public static bool IsItem(int iSaved, int iItem)
+	{
+		return iSaved == iItem || iSaved / 10 == iItem;
+	}
+
 	public void SetHeroEquip(string strCategory, int iItem)
 	{
-		if (iItem > 0 && iItem < 10000)
-			iItem *= 10;
-		PlayerPrefs.SetInt("DF_Equip_" + strCategory, iItem);
+		PlayerPrefs.SetInt("DF_Equip_" + strCategory, ItemCode(iItem));
 	}
 
 	public void HeroUnEquip(string strCategory, int iItem)
 	{
-		int iCur = GetHeroEquip(strCategory);
-		if (iCur == iItem || iCur / 10 == iItem)
+		if (IsItem(GetHeroEquip(strCategory), iItem))
 		{
 			SetHeroEquip(strCategory, 0);
 		}

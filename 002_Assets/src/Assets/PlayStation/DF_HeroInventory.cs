@@ -144,8 +144,7 @@ public class DF_HeroInventory : MonoBehaviour
 	
 	public int AddItem( string Category, int iKey )
 	{
-		if ( iKey > 0 && iKey < 10000 )	// 예전 화면의 아이템 번호(1102)는 코드(번호*10+등급)로 저장
-			iKey *= 10;
+		iKey = DF_DataBase.ItemCode( iKey );
 		if ( Category == "Weapon" )
 		{
 			int iSlot = GetBlankSlot( Category );
@@ -192,7 +191,7 @@ public class DF_HeroInventory : MonoBehaviour
 		{
 			for ( int i=0; i<12; i++ )
 			{
-				if ( m_WeaponList[i] == iKey || m_WeaponList[i] / 10 == iKey )
+				if ( DF_DataBase.IsItem( m_WeaponList[i], iKey ) )
 				{
 					m_WeaponList[i] = 0;
 					PlayerPrefs.SetInt("DF_Hero_WSlot_" + i, 0);
@@ -206,7 +205,7 @@ public class DF_HeroInventory : MonoBehaviour
 		{
 			for ( int i=0; i<12; i++ )
 			{
-				if ( m_ShoesList[i] == iKey || m_ShoesList[i] / 10 == iKey )
+				if ( DF_DataBase.IsItem( m_ShoesList[i], iKey ) )
 				{
 					m_ShoesList[i] = 0;
 					PlayerPrefs.SetInt("DF_Hero_SSlot_" + i, 0);
@@ -220,7 +219,7 @@ public class DF_HeroInventory : MonoBehaviour
 		{
 			for ( int i=0; i<12; i++ )
 			{
-				if ( m_RingList[i] == iKey || m_RingList[i] / 10 == iKey )
+				if ( DF_DataBase.IsItem( m_RingList[i], iKey ) )
 				{
 					m_RingList[i] = 0;
 					PlayerPrefs.SetInt("DF_Hero_RSlot_" + i, 0);
