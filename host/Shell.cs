@@ -71,7 +71,7 @@ namespace DFHost
 					default: return "unknown command: " + w[0] + " (click X Y, down X Y, move X Y, up, key NAME, type TEXT, wait N, pick LIST INDEX, show, objects, quit)\n";
 				}
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is ArgumentOutOfRangeException)
+			catch (Exception e) when (e is FormatException || e is OverflowException || e is IndexOutOfRangeException || e is ArgumentException || e is ArgumentOutOfRangeException)
 			{
 				return "bad command: " + line + " (" + e.Message + ")\n";
 			}

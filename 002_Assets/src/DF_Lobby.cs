@@ -10,6 +10,7 @@ public class DF_Lobby : MonoBehaviour {
 	private int         m_iLeftSkillPoint = 0;
 	private int         m_iOrgLeftStatPoint = 0;
 	private int         m_iOrgLeftSkillPoint = 0;
+	private bool        m_bLoad = false;
 	
 	private int         	   m_iHeroLevel = 0;
 	private int         	   m_iHeroPower = 0;
@@ -422,16 +423,18 @@ public class DF_Lobby : MonoBehaviour {
 			}		
 		}
 		
-		if (GUI.Button (new Rect (Screen.width - 110*fUIScaleW, Screen.height - 50*fUIScaleH, 85*fUIScaleW, 41*fUIScaleH), string.Empty, m_btnNext))
+		if (GUI.Button (new Rect (Screen.width - 110*fUIScaleW, Screen.height - 50*fUIScaleH, 85*fUIScaleW, 41*fUIScaleH), string.Empty, m_btnNext) && !m_bLoad)
 		{
+			m_bLoad = true;
 			SaveCurData();
 			
 			GameObject go = Instantiate(Loading) as GameObject;
 			Application.LoadLevelAsync("DF_Shop");
 		}
 		
-		if (GUI.Button (new Rect (Screen.width - 200*fUIScaleW, Screen.height - 50*fUIScaleH, 85*fUIScaleW, 41*fUIScaleH), string.Empty, m_btnPrev))
+		if (GUI.Button (new Rect (Screen.width - 200*fUIScaleW, Screen.height - 50*fUIScaleH, 85*fUIScaleW, 41*fUIScaleH), string.Empty, m_btnPrev) && !m_bLoad)
 		{
+			m_bLoad = true;
 			GameObject go = Instantiate(Loading) as GameObject;
 			Application.LoadLevelAsync("Start");
 		}

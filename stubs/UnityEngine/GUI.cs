@@ -33,6 +33,15 @@ namespace UnityEngine
 
 	public class GUISkin : Object { }
 
+	/// <summary>The GUI event being handled: OnGUI runs once a frame here, as one repaint that also takes the input.</summary>
+	public enum EventType { Repaint }
+
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	/// <summary>One GUI call of the last frame, as the host prints it.</summary>
 	public sealed class GuiCall
 	{
@@ -101,9 +110,13 @@ namespace UnityEngine
 			s_ClickUsed = true;
 			return true;
 		}
-		public static string TextField(Rect position, string text, GUIStyle style)
+		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, int.MaxValue, style); }
+
+		/// <summary>Takes what the host typed; text past maxLength is not taken.</summary>
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
 			if (!s_TypedUsed) { text += Input.s_Typed; Input.s_Typed = ""; s_TypedUsed = true; }
+			if (text.Length > maxLength) text = text.Substring(0, maxLength);
 			Record("TextField", position, text, StyleName(style));
 			return text;
 		}

@@ -303,23 +303,25 @@ public class DF_MonsterManager : MonoBehaviour
 
         iType = (iType * 10);
 
+        int iMinGrade = ItemMinGrade;
+        int iMaxGrade = ItemMaxGrade;
         if (m_iPlayMode == 1)
         {
 
-            ItemMinGrade += 2;
-            ItemMaxGrade += 2;
+            iMinGrade += 2;
+            iMaxGrade += 2;
 
-            if (ItemMinGrade > 9)
+            if (iMinGrade > 9)
             {
-                ItemMinGrade = 9;
+                iMinGrade = 9;
             }
-            if (ItemMaxGrade > 10)
+            if (iMaxGrade > 10)
             {
-                ItemMaxGrade = 10;
+                iMaxGrade = 10;
             }
         }
 
-        int iGrade = Random.Range(ItemMinGrade , ItemMaxGrade);
+        int iGrade = Random.Range(iMinGrade , iMaxGrade);
         iType += iGrade;
 
         Debug.Log("ItemDrop " + iType);

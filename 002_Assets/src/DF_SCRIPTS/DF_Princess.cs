@@ -206,19 +206,19 @@ public class DF_Princess : MonoBehaviour
 	{
 		int iDir = -1;
 		
-		if(m_vDir.x > 0.1f && (int)m_vDir.z * 10 == 0)
+		if(m_vDir.x > 0.1f && (int)(m_vDir.z * 10) == 0)
 		{
 			iDir = 0;
 		}
-		else if(m_vDir.x < -0.1f && (int)m_vDir.z * 10 == 0)
+		else if(m_vDir.x < -0.1f && (int)(m_vDir.z * 10) == 0)
 		{
 			iDir = 2;
 		}
-		else if(m_vDir.z > 0.1f && (int)m_vDir.x * 10 == 0)
+		else if(m_vDir.z > 0.1f && (int)(m_vDir.x * 10) == 0)
 		{
 			iDir = 3;
 		}
-		else if(m_vDir.z < -0.1f && (int)m_vDir.x * 10 == 0)
+		else if(m_vDir.z < -0.1f && (int)(m_vDir.x * 10) == 0)
 		{
 			iDir = 1;
 		}

@@ -18,6 +18,7 @@ public class TestMain : MonoBehaviour {
 	public GameObject m_goTowerList ;
 	// Use this for initialization
 	void Start () {
+		InitFramerate();
 	}
 
 	private void InitFramerate()
@@ -90,7 +91,7 @@ public class TestMain : MonoBehaviour {
 			GameObject TestObj ;
 			TestObj = Instantiate(Resources.Load("Tower/Tower01")) as GameObject ;
 			TestObj.transform.parent = m_goTowerList.transform;
-			TestObj.name = "Effect" + m_iTowerCount ++ ;
+			TestObj.name = "Tower" + m_iTowerCount ++ ;
 			TestObj.transform.position = new Vector3( Random.Range(50, 79), 0, Random.Range(60, 91) ) ;
 			m_goTowerList.GetComponent<ListManager>( ).ListUpdate( 1 ) ;
 		}

@@ -85,6 +85,7 @@ public class DF_PlayMain : MonoBehaviour {
 	public Texture2D AutoTutorialTexture;
 	float m_fAutoTutorialTime = 0.0f;
 	public bool m_bAutoTutorialShow = false;
+	bool m_bMouseDown = false;
 	// Init Fuction-----------------------------------------
 	void Start () {
 		fUIScaleW = (float)Screen.width / (float)960;
@@ -156,6 +157,10 @@ public class DF_PlayMain : MonoBehaviour {
 
 	void Update() {
 		
+		// A tap is kept for the next physics step; one made while paused is not.
+		if(Input.GetKeyDown(KeyCode.Mouse0) && Time.timeScale > 0){
+			m_bMouseDown = true;
+		}
 		if(m_bTowerCreateUI){
 			if(m_fTowerUIScale < fUIScale){
 				m_fTowerUIScale += fUIScaleUpSpeed * Time.deltaTime;
@@ -168,6 +173,8 @@ public class DF_PlayMain : MonoBehaviour {
 
 	void FixedUpdate () {
 		
+		bool bMouseDown = m_bMouseDown;
+		m_bMouseDown = false;
 		if(m_MyDB == null){
 			InitDB();	
 		}
@@ -188,7 +195,7 @@ public class DF_PlayMain : MonoBehaviour {
 		}
         if(m_MyMS == Main_State.MS_NORMAL)
         {
-            if (Input.GetKeyDown(KeyCode.Mouse0))
+            if (bMouseDown)
             {
 				if(!TowerUICehck()){
 					rayMouse = m_goMyCarmera.camera.ScreenPointToRay (Input.mousePosition);

@@ -294,7 +294,7 @@ public class DF_Inventory : MonoBehaviour
 			m_MyDB.SaveGold( m_iMyGold );
 		}
 		
-		return true;
+		return ret == 1;
 	}
 	
 	public void SellItem( string Category, int iKey )
@@ -309,6 +309,7 @@ public class DF_Inventory : MonoBehaviour
 				if ( Key == iKey )
 				{
 					WeaponList[i] = null;
+					break;
 				}
 			}
 		}
@@ -324,6 +325,7 @@ public class DF_Inventory : MonoBehaviour
 				if ( Key == iKey )
 				{
 					ShoesList[i] = null;
+					break;
 				}
 			}
 		}
@@ -339,6 +341,7 @@ public class DF_Inventory : MonoBehaviour
 				if ( Key == iKey )
 				{
 					RingList[i] = null;
+					break;
 				}
 			}
 		}

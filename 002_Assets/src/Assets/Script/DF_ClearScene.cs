@@ -71,7 +71,7 @@ public class DF_ClearScene : MonoBehaviour
 			GUI.DrawTexture(new Rect(0.0f,0.0f,960.0f,640.0f),PicList[3]);
 
 		// Skip
-		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,btnSkip))
+		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,btnSkip) && !m_bGotoLobby)
 		{
 			m_bGotoLobby = true;
 

@@ -67,10 +67,12 @@ public class DF_Credit : MonoBehaviour
 		}
 
 		// Skip
-		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,m_btnTitle))
+		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,m_btnTitle) && !m_bToTitle)
 		{
 			GameObject popup = Instantiate(Loading) as GameObject;
 			Application.LoadLevelAsync("Start");
+
+			m_bToTitle = true;
 		}
 	}
 }

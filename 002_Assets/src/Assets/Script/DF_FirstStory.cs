@@ -6,6 +6,7 @@ public class DF_FirstStory : MonoBehaviour
 	public DF_Story_Viewer	MyViewer;
 
 	private float	m_fViewTime = 0.0f;
+	private bool	m_bGotoLobby = false;
 
 	public GUIStyle	btnSkip;
 
@@ -30,8 +31,9 @@ public class DF_FirstStory : MonoBehaviour
 			{
 				MyViewer.OnNext();
 			}
-			else
+			else if(!m_bGotoLobby)
 			{
+				m_bGotoLobby = true;
 				GameObject popup = Instantiate(Loading) as GameObject;
 				Application.LoadLevelAsync("DF_New_Lobby");
 			}
@@ -46,8 +48,9 @@ public class DF_FirstStory : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / iWidth, (float)Screen.height / iHeight, 1.0f));
 
 		// Skip
-		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,btnSkip))
+		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,btnSkip) && !m_bGotoLobby)
 		{
+			m_bGotoLobby = true;
 			GameObject popup = Instantiate(Loading) as GameObject;
 			Application.LoadLevelAsync("DF_New_Lobby");
 		}

@@ -137,6 +137,9 @@ public class DF_HeroCtrl : MonoBehaviour
 	bool m_bSturn = false;
 	float m_fSturnKeepTime = 0.0f;
 
+	bool m_bCtrlKeyDown = false;
+	bool m_bCtrlKey = false;
+
 	int m_WeaponType = 0;
 	float m_WeaponChance = 0.0f;
 
@@ -608,6 +611,10 @@ public class DF_HeroCtrl : MonoBehaviour
 				fingerDownPosition[iCnt].y = Screen.height - fingerDownPosition[iCnt].y;
 				iCnt++;
 			}	
+			for(; iCnt < 5; ++iCnt)
+			{
+				fingerDown[iCnt] = -1;
+			}
 			m_bTouchTest = true;
 		}
 		else
@@ -630,6 +637,10 @@ public class DF_HeroCtrl : MonoBehaviour
 
     void Update()
     {
+		if (Input.GetKeyDown(KeyCode.F12))
+		{
+			m_bCtrlKeyDown = true;
+		}
 		if (m_UseSkill == "WheelWind")
 		{
 			float fRot = Time.deltaTime * 1100.0f;
@@ -741,6 +752,8 @@ public class DF_HeroCtrl : MonoBehaviour
 
 	void FixedUpdate()
 	{
+		m_bCtrlKey = m_bCtrlKeyDown;
+		m_bCtrlKeyDown = false;
 		if (m_MyDB == null)
 		{
 			InitMyDB();
@@ -780,6 +793,11 @@ public class DF_HeroCtrl : MonoBehaviour
 				m_fFearMoveTime = FEARMOVETIME;
 
 				Destroy(m_MyDebufEffect);
+				if (!m_bDrag)
+				{
+					m_MyState = "Stop";
+					m_MyHero.animation.CrossFade("Knight01_Idle01");
+				}
 			}
 		}
 		if (m_bSturn)
@@ -1262,7 +1280,7 @@ public class DF_HeroCtrl : MonoBehaviour
 			return;
 		}
 	
-        if (Input.GetKeyDown(KeyCode.F12))
+        if (m_bCtrlKey)
 		{
 			m_iMyCtrlType++;
 			m_iMyCtrlType %= 2;
@@ -1395,7 +1413,7 @@ public class DF_HeroCtrl : MonoBehaviour
 	
 	void OnTriggerEnter(Collider Other)
 	{
-		if (m_MyState == "Movint")
+		if (m_MyState == "Moving")
 		{
 			return;	
 		}
@@ -1415,7 +1433,7 @@ public class DF_HeroCtrl : MonoBehaviour
 	
 	void OnTriggerStay(Collider Other)
 	{
-		if (m_MyState == "Movint")
+		if (m_MyState == "Moving")
 		{
 			return;	
 		}
@@ -1547,6 +1565,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_bFear = true;
 		m_fFearKeepTime = fKeepTime;
 
+		Destroy(m_MyDebufEffect);
 		m_MyDebufEffect = (GameObject)Instantiate(FearEffect);
 		m_MyDebufEffect.transform.position = new Vector3(m_MyTransform.position.x,
 														 m_MyTransform.position.y + 1.8f,
@@ -1563,6 +1582,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_vForward = new Vector3(0, 0, 0);
 		m_vCtrlBallPos = m_vCtrlBallOrgPos;	
 
+		Destroy(m_MyDebufEffect);
 		m_MyDebufEffect = (GameObject)Instantiate(SturnEffect);
 		m_MyDebufEffect.transform.position = new Vector3(m_MyTransform.position.x,
 														 m_MyTransform.position.y + 1.3f,

@@ -521,7 +521,7 @@ public class DF_Monster : MonoBehaviour
             {
                 m_fCrouchingCurKeepTime = 0.0f;
                 m_bCrouchState = false;
-                m_bCrouchOut = true;
+                m_bCrouchOut = false;
 
                 switch (m_iDir)
                 {
@@ -582,6 +582,7 @@ public class DF_Monster : MonoBehaviour
             if (m_fBurnTime <= 0.0f)
             {
                 m_bBurn = false;
+                m_MySpriteCtrl.SetEffectColor("Normal");
             }
         }
     }

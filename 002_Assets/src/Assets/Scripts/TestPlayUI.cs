@@ -118,6 +118,7 @@ public class TestPlayUI : MonoBehaviour
 	
 	//BurnEff등록
 	GameObject		m_BurnEff;
+	GameObject		m_BurnManaEff;
 	int			    m_iMPCount = 0;
 	float			m_fMpDelay = 0;
 	
@@ -208,7 +209,7 @@ public class TestPlayUI : MonoBehaviour
 	
 	public void OnManaBurn(float fData, GameObject Eff)
 	{
-		m_BurnEff = Eff;
+		m_BurnManaEff = Eff;
 		m_bBurnMana = true;
 		m_fBurnMana = fData;
 		m_fCurBurnMana = 0;
@@ -243,7 +244,7 @@ public class TestPlayUI : MonoBehaviour
 				m_bBurnMana = false;
 				m_fBurnMana = 0;
 				m_fCurBurnMana = 0;
-				Destroy(m_BurnEff);
+				Destroy(m_BurnManaEff);
 			}
 		}
 		else
@@ -335,7 +336,7 @@ public class TestPlayUI : MonoBehaviour
 			}
 		}
 		//라이프가 0면 처리...게임오버 처리
-		if(m_iLife == 0)
+		if(m_iLife <= 0)
 		{
 			m_bGameOver = true;
 		}
@@ -639,7 +640,8 @@ public class TestPlayUI : MonoBehaviour
 		//MP버튼
 		if(m_fMpDelay>0)
 		{
-			m_fMpDelay-=Time.deltaTime;
+			if(Event.current.type == EventType.Repaint)
+				m_fMpDelay-=Time.deltaTime;
 			if(m_fMpDelay<0)
 				m_fMpDelay = 0;
 		}

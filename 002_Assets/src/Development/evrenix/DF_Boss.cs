@@ -140,7 +140,7 @@ public class DF_Boss : MonoBehaviour {
 			{
 				if( Hero == null )
 				{
-					m_fFearCurWaitTime = 0;
+					m_fFearCurCastTime = 0;
 					m_bFearCast = false;
 					m_MyRoot.GetComponent<DF_Monster>().m_bMoveSleep=false;
 				}

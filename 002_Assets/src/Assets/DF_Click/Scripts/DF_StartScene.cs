@@ -184,7 +184,7 @@ private string debugPrint;
 		}
 		
 		if( m_bOption == false ) {
-			if( Input.GetKeyDown(KeyCode.Escape) ) {
+			if( Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint ) {
 				m_bExit = true;
 				m_bOption = true;			
 			}
@@ -215,7 +215,7 @@ private string debugPrint;
 		GUI.DrawTexture(new Rect(50,100,569,268), m_NameBG2);		
 		
 		if( m_InputText.Length < 18 ) {
-			m_InputText = GUI.TextField(new Rect(100,185,400,60), m_InputText, m_NameField);	
+			m_InputText = GUI.TextField(new Rect(100,185,400,60), m_InputText, 17, m_NameField);	
 		}
 		
 		if( GUI.Button(new Rect(250,280,168,61),"", m_btnOK) ) {
@@ -339,7 +339,7 @@ private string debugPrint;
 			}
 		}	
 		
-		if( GUI.Button(new Rect(670,430,168,61),"", m_btnOK) || Input.GetKeyDown(KeyCode.Escape) ) {
+		if( GUI.Button(new Rect(670,430,168,61),"", m_btnOK) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint) ) {
 			if( m_bReset == false ) {
 				if( m_iCurEffectState == 1 ) {
 					MySndSource.PlayOneShot(ClickSound);

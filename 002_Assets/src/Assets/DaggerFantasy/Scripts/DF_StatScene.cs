@@ -78,6 +78,9 @@ public class DF_StatScene : MonoBehaviour {
 	
 	void OnDestroy()
 	{
+		// No database was found at the start (one destroyed with the scene still takes the save).
+		if((object)m_MyDB == null)
+			return;
 		SaveStat();
 		SaveSkill();
 	}
@@ -478,7 +481,7 @@ public class DF_StatScene : MonoBehaviour {
 		// Reset Button
 		if(m_iOrgLeftSkillPoint > 0 && m_iLeftSkillPoint == 0)
 		{
-			if(GUI.Button(new Rect(70 * fUIScaleW, Screen.height - 50 * fUIScaleH, 85 * fUIScaleW, 41 * fUIScaleH), string.Empty, m_btnReset))
+			if(GUI.Button(new Rect(70 * fUIScaleW, (640 - 50) * fUIScaleH, 85 * fUIScaleW, 41 * fUIScaleH), string.Empty, m_btnReset))
 			{
 				m_iSkillSelNum = -1;
 

@@ -120,7 +120,8 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void OnDestroy()
     {
-        SaveCurTowerStat();
+        if (m_bDataload)
+            SaveCurTowerStat();
     }
 
     void InitData()
@@ -734,7 +735,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void SelectTowerInfoView()
     {
-        if (m_iCurSelTowr >= 0)
+        if (m_iCurSelTowr >= 0 && m_bDataload)
         {
             int ifix = 20;
             if (GetTowerGrade(m_iCurSelTowr) == 0)

@@ -113,7 +113,7 @@ public class DF_Lobby_Stat : MonoBehaviour
 
 	private void Update()
 	{
-		if (m_MyMain == null)
+		if (m_MyMain == null || !m_bLoadData)
 		{
 			InitData();
 		}
@@ -256,7 +256,7 @@ public class DF_Lobby_Stat : MonoBehaviour
 			GUI.DrawTexture(new Rect(40 + num3, 480 - num3, 299f, 58f), NeedIcon);
 			DrawGoldNum(270 + num3, 490 - num3, NeedLevelUpGoldList[m_HeroLevel - 1]);
 		}
-		if (m_HeroLevel < 100 && GUI.Button(new Rect(100 + num3, 540 - num3, 191f, 61f), string.Empty, btnUpgrade) && !m_MyMain.m_bTutorial)
+		if (m_HeroLevel > 0 && m_HeroLevel < 100 && GUI.Button(new Rect(100 + num3, 540 - num3, 191f, 61f), string.Empty, btnUpgrade) && !m_MyMain.m_bTutorial)
 		{
 			m_MyMain.MySnd.OnClick();
 			if (m_MyMain.m_iMyGold >= NeedLevelUpGoldList[m_HeroLevel - 1])

@@ -59,7 +59,7 @@ public class DF_ArrowControl : MonoBehaviour {
 		transform.position = vStartPos;
 		m_vMyDir = vDir;
 		m_bMove = true;
-		transform.forward = -m_vMyDir;
+		transform.forward = m_vMyDir;
 		
 	}
 	

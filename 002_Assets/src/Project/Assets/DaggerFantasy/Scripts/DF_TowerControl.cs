@@ -242,7 +242,8 @@ public class DF_TowerControl : MonoBehaviour {
 	private void UpgradeTower()
 	{
 		m_iGrade ++;
-		m_fBuildTime = m_fBuildTimeList[m_iGrade];
+		DF_DataBase DB = GameObject.Find("DF_DataBase").GetComponent<DF_DataBase>();
+		m_fBuildTime = m_fBuildTimeList[m_iGrade] * (1.0f - DB.TechLevelData[DB.GetCurSkill("Tech")]);
 
 		BuildConstruct();
 	}

@@ -177,8 +177,6 @@ public class DF_Lobby_Inventory : MonoBehaviour
 			count++;
 		}
 		
-		SetFirstIcon(m_iCurCategory);
-		
 		// Load Shoes
 		count = 0;
 		
@@ -231,6 +229,7 @@ public class DF_Lobby_Inventory : MonoBehaviour
 			count++;
 		}
 		
+		SetFirstIcon(m_iCurCategory);
 		
 		ResetEquipMark("Weapon");
 		ResetEquipMark("Shoes");

@@ -113,14 +113,14 @@ public class DF_MainMenu : MonoBehaviour {
 			DistX += (MainMenuSize[i].x + MainMenuDist) * fUIScaleW;
 		}
 		
-		if(m_MyMainmenuCurPos.x > m_MyMainmenuTargetPos.x){
+		if(Event.current.type == EventType.Repaint && m_MyMainmenuCurPos.x > m_MyMainmenuTargetPos.x){
 			m_MyMainmenuCurPos.x += Time.deltaTime * m_fMainMenuMoveDist * 2f;
 			if(m_MyMainmenuCurPos.x < m_MyMainmenuTargetPos.x){
 				m_MyMainmenuCurPos.x = m_MyMainmenuTargetPos.x;
 			}
 		}
 		
-		if(m_MyMainmenuCurPos.x < m_MyMainmenuTargetPos.x){
+		if(Event.current.type == EventType.Repaint && m_MyMainmenuCurPos.x < m_MyMainmenuTargetPos.x){
 			m_MyMainmenuCurPos.x += Time.deltaTime * m_fMainMenuMoveDist * 2f;
 			if(m_MyMainmenuCurPos.x > m_MyMainmenuTargetPos.x){
 				m_MyMainmenuCurPos.x = m_MyMainmenuTargetPos.x;

@@ -60,7 +60,8 @@ public class DF_Story_Viewer : MonoBehaviour {
 		switch(iType)
 		{
 			case 0 : //페이드 효과
-				m_fAlpha += Time.deltaTime * 0.5f;
+				if(Event.current.type == EventType.Repaint)
+					m_fAlpha += Time.deltaTime * 0.5f;
 				GUI.color = new Color(1f, 1f, 1f, 1f - m_fAlpha);
 				GUI.DrawTexture(new Rect(0, 0, 960, 640), m_MyOldPic);
 				GUI.color = new Color(1f, 1f, 1f, m_fAlpha);
@@ -74,7 +75,8 @@ public class DF_Story_Viewer : MonoBehaviour {
 				break;
 			
 			case 1 : //Dist 효과
-				m_fDist += 960 * Time.deltaTime;
+				if(Event.current.type == EventType.Repaint)
+					m_fDist += 960 * Time.deltaTime;
 				GUI.DrawTexture(new Rect(0, 0, 960, 640), m_MyOldPic);
 				GUI.DrawTexture(new Rect(960 - m_fDist, 0, 960, 640), m_MyNewPic);
 				if(m_fDist >= 960)
