@@ -147,4 +147,12 @@ public class AbilityTests : StageTest
 		string slot = key / 10 < 2000 ? "DF_Hero_WSlot_" : key / 10 < 3000 ? "DF_Hero_SSlot_" : "DF_Hero_RSlot_";
 		Assert.Contains(Enumerable.Range(0, 12), i => PlayerPrefs.GetInt(slot + i) == key);
 	}
+
+	[Fact]
+	public void HardModeRaisesEveryDropByTheSameTwoGrades()
+	{
+		Play(101, () => PlayerPrefs.SetInt("DF_Mode", 1));
+		DF_MonsterManager waves = Get<DF_MonsterManager>("WaveManager");
+		for (int i = 0; i < 6; i++) Assert.InRange(waves.GetDropItem() % 10, 2, 5);
+	}
 }

@@ -31,6 +31,19 @@ public class FightTests : StageTest
 	}
 
 	[Fact]
+	public void AFearedHeroWandersThenStopsWhenTheFearEnds()
+	{
+		Play();
+		Vector3 start = Hero.transform.position;
+		Hero.OnFear(1);
+		Wait(1.1f);
+		Assert.NotEqual(start, Hero.transform.position);
+		Vector3 calm = Hero.transform.position;
+		Wait(0.5f);
+		Assert.Equal(calm, Hero.transform.position);
+	}
+
+	[Fact]
 	public void TheHeroStopsAtTilesItCannotWalk()
 	{
 		Play();

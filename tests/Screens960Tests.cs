@@ -67,6 +67,25 @@ public class Screens960Tests : GameTest
 	}
 
 	[Fact]
+	public void StatSceneResetIsOnATallerScreen()
+	{
+		Screen.SetResolution(960, 720, true);
+		try
+		{
+			Start("Start");
+			PlayerPrefs.SetInt("DF_SkillPoint", 1);
+			Application.LoadLevel("DF_StatScene");
+			Run("wait 3");
+			Click("DF_StatScene.m_SkillLockIconList[0]");
+			Click("DF_StatScene.m_btnLearn");
+			Assert.InRange(Find("DF_StatScene.m_btnReset").Rect.y, 0, 720 - 46);
+			Click("DF_StatScene.m_btnReset");
+			Assert.True(Shows("DF_StatScene.m_SkillLockIconList[0]"));
+		}
+		finally { Screen.SetResolution(960, 640, true); }
+	}
+
+	[Fact]
 	public void EquipmentScreenEquipsAndUnequips()
 	{
 		Open("DF_InventoryScene");

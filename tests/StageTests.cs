@@ -129,6 +129,16 @@ public class StageTests : StageTest
 	}
 
 	[Fact]
+	public void LosingMoreLivesThanAreLeftEndsTheGame()
+	{
+		Play();
+		UI.m_iLife = 1;
+		UI.m_iLife -= 2;
+		Run("wait 1");
+		Assert.True(UI.m_bGameOver);
+	}
+
+	[Fact]
 	public void HardModeCostsALifeWhenThePrincessIsTaken()
 	{
 		Start("Start");

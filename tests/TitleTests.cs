@@ -29,6 +29,17 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
+	public void ALongNameStopsAtItsLimitAndStaysInTheField()
+	{
+		Start("Start");
+		Click("DF_StartScene.m_btnNew");
+		Run("type ABCDEFGHIJKLMNOPQRSTU", "wait 1");
+		Assert.True(Shows("DF_StartScene.m_NameField"));
+		Click("DF_StartScene.m_btnOK");
+		Assert.Equal("ABCDEFGHIJKLMNOPQ", PlayerPrefs.GetString("DF_HeroName"));
+	}
+
+	[Fact]
 	public void AHeroSurvivesARestartAndContinueGoesToTheLobby()
 	{
 		Start("Start");
