@@ -18,7 +18,6 @@ public class TestMain : MonoBehaviour {
 	public GameObject m_goTowerList ;
 	// Use this for initialization
 	void Start () {
-		InitFramerate();
 	}
 
 	private void InitFramerate()

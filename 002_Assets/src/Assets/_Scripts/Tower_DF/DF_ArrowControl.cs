@@ -12,6 +12,7 @@ public class DF_ArrowControl : MonoBehaviour {
 	public float		m_fSpeed = 1.0f;
 	
 	private float		m_fDist = 0.0f;
+	private bool		m_bHit = false;
 	
 	public  DF_SoundManager	m_MySndMng;
 	
@@ -64,11 +65,15 @@ public class DF_ArrowControl : MonoBehaviour {
 	}
 	
 	public void HitSoundPlay() {
+		m_bHit = true;
 		m_MySndMng.PlaySound("HitArrow");	
 	}
 	
 	void OnDestroy() {
 		
+		// The hit effect only where the arrow hit: the invader calls HitSoundPlay then.
+		if(!m_bHit)
+			return;
 		GameObject go;
 
 		go = Instantiate(goEff) as GameObject;
