@@ -637,7 +637,8 @@ public class DF_HeroCtrl : MonoBehaviour
 
     void Update()
     {
-		if (Input.GetKeyDown(KeyCode.F12))
+		// A press is kept for the next physics step; one made while paused is not, as before.
+		if (Input.GetKeyDown(KeyCode.F12) && Time.timeScale > 0)
 		{
 			m_bCtrlKeyDown = true;
 		}
