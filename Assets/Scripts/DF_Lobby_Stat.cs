@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class DF_Lobby_Stat : MonoBehaviour
@@ -91,21 +90,21 @@ public class DF_Lobby_Stat : MonoBehaviour
 
 	private void InitData()
 	{
-		GameObject gameObject = GameObject.Find("Lobby_Main");
-		if (gameObject != null)
+		GameObject goMain = GameObject.Find("Lobby_Main");
+		if (goMain != null)
 		{
-			m_MyMain = gameObject.GetComponent<DF_Lobby_Main>();
+			m_MyMain = goMain.GetComponent<DF_Lobby_Main>();
 			if (m_MyMain.m_MyDB != null)
 			{
 				m_HeroLevel = m_MyMain.m_MyDB.GetHeroLevel();
 				m_HeroName = m_MyMain.m_MyDB.GetHeroName();
-				int @int = PlayerPrefs.GetInt("DF_Tutorial");
-				if (@int == 1)
+				int iTutorial = PlayerPrefs.GetInt("DF_Tutorial");
+				if (iTutorial == 1)
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(Tutoral) as GameObject;
-					gameObject2.GetComponent<DF_LobbyTutorial>().m_iStartNum = 0;
+					GameObject goTutorial = Instantiate(Tutoral) as GameObject;
+					goTutorial.GetComponent<DF_LobbyTutorial>().m_iStartNum = 0;
 					m_MyMain.m_bTutorial = true;
-					gameObject2.GetComponent<DF_LobbyTutorial>().m_MyMain = m_MyMain;
+					goTutorial.GetComponent<DF_LobbyTutorial>().m_MyMain = m_MyMain;
 				}
 			}
 		}
@@ -122,37 +121,37 @@ public class DF_Lobby_Stat : MonoBehaviour
 			m_bLoadData = true;
 			m_HeroLevel = m_MyMain.m_MyDB.GetHeroLevel();
 			m_HeroName = m_MyMain.m_MyDB.GetHeroName();
-			m_HeroOrgPower = (m_HeroPower = m_MyMain.m_MyDB.GetCurPower());
-			m_HeroOrgAgility = (m_HeroAgility = m_MyMain.m_MyDB.GetCurDex());
-			m_HeroOrgSpeed = (m_HeroSpeed = m_MyMain.m_MyDB.GetCurSpeed());
-			m_iOrgLeftStatPoint = (m_iLeftStatPoint = m_MyMain.m_MyDB.GetStatePoint());
+			m_HeroOrgPower = m_HeroPower = m_MyMain.m_MyDB.GetCurPower();
+			m_HeroOrgAgility = m_HeroAgility = m_MyMain.m_MyDB.GetCurDex();
+			m_HeroOrgSpeed = m_HeroSpeed = m_MyMain.m_MyDB.GetCurSpeed();
+			m_iOrgLeftStatPoint = m_iLeftStatPoint = m_MyMain.m_MyDB.GetStatePoint();
 			Debug.Log(m_iOrgLeftStatPoint);
 		}
 	}
 
 	private void DrawGoldNum(int iX, int iY, int iNum)
 	{
-		int num = 0;
-		int num2 = 1;
+		int iLen = 0;
+		int iTemp = 1;
 		while (true)
 		{
-			if (iNum < num2)
+			if (iNum < iTemp)
 			{
 				break;
 			}
-			num++;
-			num2 *= 10;
+			iLen++;
+			iTemp *= 10;
 		}
-		if (num == 0)
+		if (iLen == 0)
 		{
-			num = 1;
+			iLen = 1;
 		}
-		int[] array = new int[num];
-		for (int i = 0; i < num; i++)
+		int[] iNumList = new int[iLen];
+		for (int i = 0; i < iLen; i++)
 		{
-			array[i] = iNum % 10;
+			iNumList[i] = iNum % 10;
 			iNum /= 10;
-			GUI.DrawTexture(new Rect(iX - i * 25, iY, 31f, 35f), GoldNumList[array[i]]);
+			GUI.DrawTexture(new Rect(iX - i * 25, iY, 31f, 35f), GoldNumList[iNumList[i]]);
 		}
 	}
 
@@ -161,102 +160,101 @@ public class DF_Lobby_Stat : MonoBehaviour
 		if (iNum >= 0)
 		{
 			iY -= 15;
-			int num = 0;
-			int num2 = 1;
+			int iLen = 0;
+			int iTemp = 1;
 			while (true)
 			{
-				if (iNum < num2)
+				if (iNum < iTemp)
 				{
 					break;
 				}
-				num++;
-				num2 *= 10;
+				iLen++;
+				iTemp *= 10;
 			}
-			if (num == 0)
+			if (iLen == 0)
 			{
-				num = 1;
+				iLen = 1;
 			}
-			iX += (num - 1) * 8 + 12;
-			int[] array = new int[num];
-			for (int i = 0; i < num; i++)
+			iX += (iLen - 1) * 8 + 12;
+			int[] iNumList = new int[iLen];
+			for (int i = 0; i < iLen; i++)
 			{
-				array[i] = iNum % 10;
+				iNumList[i] = iNum % 10;
 				iNum /= 10;
-				GUI.DrawTexture(new Rect(iX - i * 30, iY, 42f, 45.6f), NumList[array[i]]);
+				GUI.DrawTexture(new Rect(iX - i * 30, iY, 42f, 45.6f), NumList[iNumList[i]]);
 			}
 		}
 	}
 
 	private void DrawStatNum(int iX, int iY, int iNum)
 	{
-		int num = 0;
-		int num2 = 1;
+		int iLen = 0;
+		int iTemp = 1;
 		while (true)
 		{
-			if (iNum < num2)
+			if (iNum < iTemp)
 			{
 				break;
 			}
-			num++;
-			num2 *= 10;
+			iLen++;
+			iTemp *= 10;
 		}
-		if (num == 0)
+		if (iLen == 0)
 		{
-			num = 1;
+			iLen = 1;
 		}
-		iX += (num - 1) * 8 + 12;
-		int[] array = new int[num];
-		for (int i = 0; i < num; i++)
+		iX += (iLen - 1) * 8 + 12;
+		int[] iNumList = new int[iLen];
+		for (int i = 0; i < iLen; i++)
 		{
-			array[i] = iNum % 10;
+			iNumList[i] = iNum % 10;
 			iNum /= 10;
-			GUI.DrawTexture(new Rect(iX - i * 22, iY, 30f, 31f), StatNumList[array[i]]);
+			GUI.DrawTexture(new Rect(iX - i * 22, iY, 30f, 31f), StatNumList[iNumList[i]]);
 		}
 	}
 
 	private void DrawLeftPoint(int iX, int iY, int iNum)
 	{
-		int num = 0;
-		int num2 = 1;
+		int iLen = 0;
+		int iTemp = 1;
 		while (true)
 		{
-			if (iNum < num2)
+			if (iNum < iTemp)
 			{
 				break;
 			}
-			num++;
-			num2 *= 10;
+			iLen++;
+			iTemp *= 10;
 		}
-		if (num == 0)
+		if (iLen == 0)
 		{
-			num = 1;
+			iLen = 1;
 		}
-		iX += (num - 1) * 8 + 12;
-		int[] array = new int[num];
-		for (int i = 0; i < num; i++)
+		iX += (iLen - 1) * 8 + 12;
+		int[] iNumList = new int[iLen];
+		for (int i = 0; i < iLen; i++)
 		{
-			array[i] = iNum % 10;
+			iNumList[i] = iNum % 10;
 			iNum /= 10;
-			GUI.DrawTexture(new Rect(iX - i * 22, iY, 30f, 31f), StatNumList2[array[i]]);
+			GUI.DrawTexture(new Rect(iX - i * 22, iY, 30f, 31f), StatNumList2[iNumList[i]]);
 		}
 	}
 
 	private void OnGUI()
 	{
-		float num = 960f;
-		float num2 = 640f;
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / num, (float)Screen.height / num2, 1f));
+		float fWidth = 960f;
+		float fHeight = 640f;
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / fWidth, Screen.height / fHeight, 1f));
 		GUI.DrawTexture(new Rect(420f, 130f, 416f, 162f), NameBG);
-		int num3 = 0;
 		GUI.Label(new Rect(440f, 162f, 300f, 28f), m_HeroName, MyFont);
 		DrawNum(580, 210, m_HeroLevel);
 		GUI.DrawTexture(new Rect(635f, 210f, 33f, 28f), LevLabel);
 		if (m_HeroLevel > 0 && m_HeroLevel < 100)
 		{
-			GUI.DrawTexture(new Rect(40 + num3, 480 - num3, 299f, 58f), NeedIcon);
-			DrawGoldNum(270 + num3, 490 - num3, NeedLevelUpGoldList[m_HeroLevel - 1]);
+			GUI.DrawTexture(new Rect(40, 480, 299f, 58f), NeedIcon);
+			DrawGoldNum(270, 490, NeedLevelUpGoldList[m_HeroLevel - 1]);
 		}
-		if (m_HeroLevel > 0 && m_HeroLevel < 100 && GUI.Button(new Rect(100 + num3, 540 - num3, 191f, 61f), string.Empty, btnUpgrade) && !m_MyMain.m_bTutorial)
+		if (m_HeroLevel > 0 && m_HeroLevel < 100 && GUI.Button(new Rect(100, 540, 191f, 61f), string.Empty, btnUpgrade) && !m_MyMain.m_bTutorial)
 		{
 			m_MyMain.MySnd.OnClick();
 			if (m_MyMain.m_iMyGold >= NeedLevelUpGoldList[m_HeroLevel - 1])
@@ -271,18 +269,18 @@ public class DF_Lobby_Stat : MonoBehaviour
 				m_MyMain.m_MyDB.OnHeroLevelUp();
 				m_MyMain.m_MyDB.SaveGold(m_MyMain.m_iMyGold);
 				m_HeroLevel = m_MyMain.m_MyDB.GetHeroLevel();
-				m_iOrgLeftStatPoint = (m_iLeftStatPoint = m_MyMain.m_MyDB.GetStatePoint());
+				m_iOrgLeftStatPoint = m_iLeftStatPoint = m_MyMain.m_MyDB.GetStatePoint();
 				m_MyMain.m_MyDB.CodeLog("hero" + m_HeroLevel);
 				m_MyMain.m_MyDB.UpdateMp(1);
-				GameObject gameObject = UnityEngine.Object.Instantiate(m_MyMain.PopupBox) as GameObject;
+				GameObject goPopup = Instantiate(m_MyMain.PopupBox) as GameObject;
 				if (m_HeroLevel % 10 == 0)
 				{
-					gameObject.GetComponent<DF_PopupBox>().SetPopup(30, 250, strLvupTitle + "+Boost", strLvupContents, 2f);
+					goPopup.GetComponent<DF_PopupBox>().SetPopup(30, 250, strLvupTitle + "+Boost", strLvupContents, 2f);
 					m_MyMain.m_MyDB.UpdateBoost(1);
 				}
 				else
 				{
-					gameObject.GetComponent<DF_PopupBox>().SetPopup(30, 250, strLvupTitle, strLvupContents, 2f);
+					goPopup.GetComponent<DF_PopupBox>().SetPopup(30, 250, strLvupTitle, strLvupContents, 2f);
 				}
 			}
 			else
