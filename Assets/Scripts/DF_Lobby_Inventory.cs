@@ -158,10 +158,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		{
 			if( weapon != 0 )
 			{
-				int num = weapon/10;
+				int key = weapon/10;
 				int grade = weapon%10;
 				
-				GameObject item = m_MyMain.m_MyDB.GetItem(num);
+				GameObject item = m_MyMain.m_MyDB.GetItem(key);
 				
 				if( item != null )
 				{
@@ -184,10 +184,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		{
 			if( shoes != 0 )
 			{
-				int num = shoes/10;
+				int key = shoes/10;
 				int grade = shoes%10;
 				
-				GameObject item = m_MyMain.m_MyDB.GetItem(num);
+				GameObject item = m_MyMain.m_MyDB.GetItem(key);
 				
 				if( item != null )
 				{
@@ -210,10 +210,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		{
 			if( ring != 0 )
 			{
-				int num = ring/10;
+				int key = ring/10;
 				int grade = ring%10;
 				
-				GameObject item = m_MyMain.m_MyDB.GetItem(num);
+				GameObject item = m_MyMain.m_MyDB.GetItem(key);
 				
 				if( item != null )
 				{
@@ -243,10 +243,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		Debug.Log("Set Equip");
 		//Set Equip Weapon
 		int heroequipweapon = m_MyMain.m_MyDB.GetHeroEquip("Weapon");
-		int num = heroequipweapon/10;
+		int key = heroequipweapon/10;
 		int grade = heroequipweapon%10;
 		
-		GameObject item = m_MyMain.m_MyDB.GetItem(num);
+		GameObject item = m_MyMain.m_MyDB.GetItem(key);
 		
 		
 		if( item != null )
@@ -261,10 +261,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		
 		//Set Equip Shoes
 		int heroequipshoes = m_MyMain.m_MyDB.GetHeroEquip("Shoes"); 
-		num = heroequipshoes/10;
+		key = heroequipshoes/10;
 		grade = heroequipshoes%10;
 		
-		item = m_MyMain.m_MyDB.GetItem(num);
+		item = m_MyMain.m_MyDB.GetItem(key);
 		
 		
 		
@@ -283,10 +283,10 @@ public class DF_Lobby_Inventory : MonoBehaviour
 		//Set Equip Ring
 		int heroequipring = m_MyMain.m_MyDB.GetHeroEquip("Ring");
 		Debug.Log("Equip Ring" + heroequipring);
-		num = heroequipring/10;
+		key = heroequipring/10;
 		grade = heroequipring%10;
 		
-		item = m_MyMain.m_MyDB.GetItem(num);
+		item = m_MyMain.m_MyDB.GetItem(key);
 		
 		
 		if( item != null )
@@ -499,9 +499,9 @@ public class DF_Lobby_Inventory : MonoBehaviour
 				m_MyMain.MySnd.OnClick();
 				ResetEquipMark(m_CurSelectIcon.Category);
 				
-				int num = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
+				int code = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
 			
-				m_MyMain.m_MyDB.SetHeroEquip(m_CurSelectIcon.Category,num);
+				m_MyMain.m_MyDB.SetHeroEquip(m_CurSelectIcon.Category,code);
 				m_CurSelectIcon.Equip = true;
 				SetEquip();
 			}
@@ -518,9 +518,9 @@ public class DF_Lobby_Inventory : MonoBehaviour
 						EquipWeapon = null;
 						
 						
-						int num = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
+						int code = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
 					
-						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,num);
+						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,code);
 					}
 					
 					if( EquipShoes != null && 
@@ -529,9 +529,9 @@ public class DF_Lobby_Inventory : MonoBehaviour
 						EquipShoes = null;
 						
 						
-						int num = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
+						int code = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
 					
-						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,num);
+						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,code);
 						
 						Debug.Log(m_CurSelectIcon.Category);
 					}
@@ -541,9 +541,9 @@ public class DF_Lobby_Inventory : MonoBehaviour
 					{
 						EquipRing = null;
 						
-						int num = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
+						int code = m_CurSelectIcon.Key * 10 + m_CurSelectIcon.Grade;
 					
-						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,num);
+						m_MyMain.m_MyDB.HeroUnEquip(m_CurSelectIcon.Category,code);
 					}
 				}
 				
@@ -560,9 +560,9 @@ public class DF_Lobby_Inventory : MonoBehaviour
 	
 	void DrawEmptyBox()
 	{
-		for( int num = 0 ; num < 12 ; num++ )
+		for( int i = 0 ; i < 12 ; i++ )
 		{
-			GUI.DrawTexture( new Rect( 525 + (num % 4 ) * 98 , 250 + (num/4) * 98, 82, 82 ) , EmptyBox );
+			GUI.DrawTexture( new Rect( 525 + (i % 4 ) * 98 , 250 + (i/4) * 98, 82, 82 ) , EmptyBox );
 		}
 	}
 	
