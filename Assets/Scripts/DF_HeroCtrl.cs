@@ -231,7 +231,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_fMyOrgMoveSpeed = m_fMyMoveSpeed = m_MyDB.Hero_Speed_List[m_iMySpeed] + m_MyDB.SpeedLevelData[m_MyDB.GetCurSkill("MoveSpeed")];
 
 		m_iAura = m_MyDB.GetCurSkill("Aura");
-		m_MyAura.UpdataAuraSize(0.5f + (float)m_iAura * 0.25f);
+		m_MyAura.UpdataAuraSize(0.5f + m_iAura * 0.25f);
 
 		m_iGreed = m_MyDB.GetCurSkill("Greed");
 		m_fGoldIncrease += m_MyDB.GreedLevelData[m_iGreed];
@@ -246,15 +246,15 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_fDropIncrease = m_MyDB.DropLevelData[m_MyDB.GetCurSkill("Drop")];
 
 		m_iWheelwind = m_MyDB.GetCurSkill("Wheelwind");
-		m_fWheelWindTime += (float)m_iWheelwind * 0.5f;
+		m_fWheelWindTime += m_iWheelwind * 0.5f;
 
 		m_iHardblow	= m_MyDB.GetCurSkill("Hardblow");
 
 		m_iBattlecry = m_MyDB.GetCurSkill("Battlecry");
-		m_MyAura.UpdateKeepTime("Battlecry", (float)m_iBattlecry * 0.5f);
+		m_MyAura.UpdateKeepTime("Battlecry", m_iBattlecry * 0.5f);
 
 		m_iEarthshake = m_MyDB.GetCurSkill("Earthshake");
-		m_MyAura.UpdateKeepTime("Earthshake", (float)m_iEarthshake * 0.5f);
+		m_MyAura.UpdateKeepTime("Earthshake", m_iEarthshake * 0.5f);
 
 		if (m_iWheelwind > 0)
 		{
@@ -421,11 +421,11 @@ public class DF_HeroCtrl : MonoBehaviour
 		
 		if (iType == 1)
 		{
-			fData = fData * ( 1.0f + (((float)iGrade * 4.0f) / (((float)iGrade * 4.0f) + 100.0f)) );
+			fData = fData * ( 1.0f + ((iGrade * 4.0f) / ((iGrade * 4.0f) + 100.0f)) );
 		}
 		if (iType == 2)
 		{
-			fData = fData * ( 1.0f + (((float)iGrade * 2.0f) / (((float)iGrade * 2.0f) + 100.0f)) );
+			fData = fData * ( 1.0f + ((iGrade * 2.0f) / ((iGrade * 2.0f) + 100.0f)) );
 		}
 		
 		
@@ -1549,7 +1549,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		
 		int iNeedExp = m_iLevelUpExp - iStep;
 		int iCurExp = m_iCurExp - iStep;
-		return (float)iCurExp / (float)iNeedExp;
+		return (float)iCurExp / iNeedExp;
 	}
 	
 	void ResetControlState()
