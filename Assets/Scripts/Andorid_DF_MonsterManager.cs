@@ -27,7 +27,7 @@ public class DF_MonsterManager : MonoBehaviour
 	public float m_fCreateTime;
 	public float m_fWaittingTime;
 	public int m_iTotalWaveCount;
-	private int m_iCurInvdorCount;
+	private int m_iCurInvadorCount;
 	private int[] m_iInvadorList;
 
 	public TestPlayUI m_MyUI;
@@ -107,7 +107,7 @@ public class DF_MonsterManager : MonoBehaviour
 	{
 	}
 	
-	public void SetWaveInvaderCount( int iWave, int iCount, float fCreatTime )
+	public void SetWaveInvaderCount( int iWave, int iCount, float fCreateTime )
 	{
 	}
 
@@ -194,7 +194,7 @@ public class DF_MonsterManager : MonoBehaviour
 
                     if (m_iCurWave != m_iTotalWaveCount)
                     {
-                        GameObject go = Instantiate(WaveClear) as GameObject;
+                        Instantiate(WaveClear);
                     }
                 }
                 m_fWaveWaitTime += Time.deltaTime;
@@ -242,7 +242,7 @@ public class DF_MonsterManager : MonoBehaviour
         m_iCurWave++;
         m_fWaveWaitTime = 0.0f;
 
-        GameObject go = Instantiate(WaveStart) as GameObject;
+        Instantiate(WaveStart);
 
         m_iWaveStartLife = m_MyUI.m_iLife;
 

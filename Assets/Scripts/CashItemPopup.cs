@@ -220,10 +220,10 @@ public class CashItemPopup : MonoBehaviour
 
 	void OnGUI()
 	{
-		float iWidth = 960.0f;
-		float iHeight = 640.0f;
+		float fWidth = 960.0f;
+		float fHeight = 640.0f;
 		
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / iWidth, (float)Screen.height / iHeight, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / fWidth, Screen.height / fHeight, 1.0f));
 		GUI.depth = 0;
 
 		if(m_iStep == 0)

@@ -31,7 +31,7 @@ public class DF_Aura : MonoBehaviour {
 		this.transform.Rotate(Vector3.forward*25.0f*Time.deltaTime);
 	}
 	
-	public void UpdataAuraSize(float fSize){
+	public void UpdateAuraSize(float fSize){
 		m_fAuraSize += fSize;
 		this.GetComponent<Projector>().orthographicSize = m_fAuraSize;
 		this.GetComponent<SphereCollider>().radius = m_fAuraSize*0.85f;
@@ -61,7 +61,7 @@ public class DF_Aura : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider Other){
 		if(Other.gameObject.layer == LayerMask.NameToLayer("Unit")){
-			if(!TargetReaveCheck(Other.transform)){
+			if(!TargetExistCheck(Other.transform)){
 				// Exception Inside Target
 				m_goMyTargetList.Add(Other.gameObject);
 			}
@@ -120,7 +120,7 @@ public class DF_Aura : MonoBehaviour {
 		}
 	}
 	
-	bool TargetReaveCheck(Transform tr){
+	bool TargetExistCheck(Transform tr){
 		for(int i=0;i<m_goMyTargetList.Count;i++){
 			if(m_goMyTargetList[i] != null){
 				if(m_goMyTargetList[i].transform == tr){

@@ -48,7 +48,7 @@ public class DF_ClearScene : MonoBehaviour
 			if(!m_bGotoLobby)
 			{
 				m_bGotoLobby = true;
-				GameObject popup = Instantiate(Loading) as GameObject;
+				Instantiate(Loading);
 				Application.LoadLevelAsync("DF_New_Lobby");
 			}
 		}
@@ -56,10 +56,10 @@ public class DF_ClearScene : MonoBehaviour
 
 	void OnGUI()
 	{
-		float	iWidth = 960.0f;
-		float	iHeight = 640.0f;
+		float	fWidth = 960.0f;
+		float	fHeight = 640.0f;
 		
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / iWidth, (float)Screen.height / iHeight, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / fWidth, Screen.height / fHeight, 1.0f));
 
 		if(m_iCurOpenMap == 115)
 			GUI.DrawTexture(new Rect(0.0f,0.0f,960.0f,640.0f),PicList[0]);
@@ -75,7 +75,7 @@ public class DF_ClearScene : MonoBehaviour
 		{
 			m_bGotoLobby = true;
 
-			GameObject popup = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_New_Lobby");
 		}
 	}

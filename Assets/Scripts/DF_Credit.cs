@@ -32,7 +32,7 @@ public class DF_Credit : MonoBehaviour
 
 			if(m_fEndTime >= 5.0f)
 			{
-				GameObject popup = Instantiate(Loading) as GameObject;
+				Instantiate(Loading);
 				Application.LoadLevelAsync("Start");
 
 				m_bToTitle = true;
@@ -49,10 +49,10 @@ public class DF_Credit : MonoBehaviour
 	
 	void OnGUI()
 	{
-		float	iWidth = 960.0f;
-		float	iHeight = 640.0f;
+		float	fWidth = 960.0f;
+		float	fHeight = 640.0f;
 		
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / iWidth, (float)Screen.height / iHeight, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / fWidth, Screen.height / fHeight, 1.0f));
 
 		GUI.DrawTexture(new Rect(0.0f,0.0f,960.0f,640.0f),BG);
 
@@ -69,7 +69,7 @@ public class DF_Credit : MonoBehaviour
 		// Skip
 		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,m_btnTitle) && !m_bToTitle)
 		{
-			GameObject popup = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("Start");
 
 			m_bToTitle = true;

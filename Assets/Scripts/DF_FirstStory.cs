@@ -34,7 +34,7 @@ public class DF_FirstStory : MonoBehaviour
 			else if(!m_bGotoLobby)
 			{
 				m_bGotoLobby = true;
-				GameObject popup = Instantiate(Loading) as GameObject;
+				Instantiate(Loading);
 				Application.LoadLevelAsync("DF_New_Lobby");
 			}
 		}
@@ -42,16 +42,16 @@ public class DF_FirstStory : MonoBehaviour
 
 	void OnGUI()
 	{
-		float	iWidth = 960.0f;
-		float	iHeight = 640.0f;
+		float	fWidth = 960.0f;
+		float	fHeight = 640.0f;
 		
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / iWidth, (float)Screen.height / iHeight, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / fWidth, Screen.height / fHeight, 1.0f));
 
 		// Skip
 		if(GUI.Button(new Rect(10.0f,10.0f,123.0f,62.0f),string.Empty,btnSkip) && !m_bGotoLobby)
 		{
 			m_bGotoLobby = true;
-			GameObject popup = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_New_Lobby");
 		}
 

@@ -231,7 +231,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_fMyOrgMoveSpeed = m_fMyMoveSpeed = m_MyDB.Hero_Speed_List[m_iMySpeed] + m_MyDB.SpeedLevelData[m_MyDB.GetCurSkill("MoveSpeed")];
 
 		m_iAura = m_MyDB.GetCurSkill("Aura");
-		m_MyAura.UpdataAuraSize(0.5f + m_iAura * 0.25f);
+		m_MyAura.UpdateAuraSize(0.5f + m_iAura * 0.25f);
 
 		m_iGreed = m_MyDB.GetCurSkill("Greed");
 		m_fGoldIncrease += m_MyDB.GreedLevelData[m_iGreed];
@@ -334,7 +334,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		}
 	}
 	
-	int GetOptinType(int Index)
+	int GetOptionType(int Index)
 	{
 		int iReturn = 0;
 		switch(Index)
@@ -417,7 +417,7 @@ public class DF_HeroCtrl : MonoBehaviour
 	
 	void SetItemOption(int Index, float fData, int iGrade)
 	{
-		int iType = GetOptinType(Index);
+		int iType = GetOptionType(Index);
 		
 		if (iType == 1)
 		{
@@ -1425,7 +1425,7 @@ public class DF_HeroCtrl : MonoBehaviour
 			{
 				m_goMyTarget = Other.gameObject;
 			}
-			if (!TargetReaveCheck(Other.transform))
+			if (!TargetExistCheck(Other.transform))
 			{
 				m_goMyTargetList.Add(Other.gameObject);
 			}
@@ -1504,7 +1504,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		}
 	}
 
-	bool TargetReaveCheck(Transform tr)
+	bool TargetExistCheck(Transform tr)
 	{
 		for(int i = 0; i < m_goMyTargetList.Count; i++)
 		{

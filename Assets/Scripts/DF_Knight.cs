@@ -39,8 +39,8 @@ public class DF_Knight : MonoBehaviour
 			iMinDamage = goItem.GetComponent<DF_ItemIcon>().iData01;
 			iMaxDamage = goItem.GetComponent<DF_ItemIcon>().iData02;
 			fChance = goItem.GetComponent<DF_ItemIcon>().fData01;
-			iMinDamage = (int)((float)iMinDamage * (1+ (float)((float)((float)(iUpLevel * 2f)*10f) / (float)((float)(iUpLevel*2f)+100f))));
-			iMaxDamage = (int)((float)iMaxDamage * (1+  (float)((float)((float)(iUpLevel * 2f)*10f) / (float)((float)(iUpLevel*2f)+100f))));
+			iMinDamage = (int)(iMinDamage * (1 + (iUpLevel * 2f * 10f) / (iUpLevel * 2f + 100f)));
+			iMaxDamage = (int)(iMaxDamage * (1 + (iUpLevel * 2f * 10f) / (iUpLevel * 2f + 100f)));
 			
 			iMyItemType = iMyItemType / 100; // 종류별 타입 
 			switch(iMyItemType)

@@ -12,7 +12,7 @@ public class DF_LoadingScene : MonoBehaviour
         if ( LoadingScene == string.Empty )
             LoadingScene = "Start";
         PlayerPrefs.SetString( "LoadScene", string.Empty );
-        GameObject LoadingObj = (GameObject)Instantiate(Loading);
+        Instantiate(Loading);
         Application.LoadLevelAsync( LoadingScene );
 	}
 	

@@ -428,14 +428,14 @@ public class DF_Lobby : MonoBehaviour {
 			m_bLoad = true;
 			SaveCurData();
 			
-			GameObject go = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_Shop");
 		}
 		
 		if (GUI.Button (new Rect (Screen.width - 200*fUIScaleW, Screen.height - 50*fUIScaleH, 85*fUIScaleW, 41*fUIScaleH), string.Empty, m_btnPrev) && !m_bLoad)
 		{
 			m_bLoad = true;
-			GameObject go = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("Start");
 		}
 	}

@@ -649,7 +649,7 @@ public class DF_Lobby_Skill : MonoBehaviour
                 DrawLeftPoint(77, 450 - iAdd, m_PassiveSkillLevelList[m_iCurSelectSkill - 4]);
 
                 if (m_PassiveSkillLevelList[m_iCurSelectSkill - 4] < MAX_SKILL_LEVEL
-                    && m_HeroLevel >= GetNeedPassiveUpgradeHeroLeve(m_iCurSelectSkill - 4))
+                    && m_HeroLevel >= GetNeedPassiveUpgradeHeroLevel(m_iCurSelectSkill - 4))
                 {
                     if (m_PassiveSkillLevelList[m_iCurSelectSkill - 4] == 0)
                     {
@@ -708,7 +708,7 @@ public class DF_Lobby_Skill : MonoBehaviour
                     }
                     else
                     {
-                        GUI.Label(new Rect(160, 530, 230, 54), strNotEnough[0] + GetNeedPassiveUpgradeHeroLeve(m_iCurSelectSkill - 4), MyFont04);
+                        GUI.Label(new Rect(160, 530, 230, 54), strNotEnough[0] + GetNeedPassiveUpgradeHeroLevel(m_iCurSelectSkill - 4), MyFont04);
                     }                    
                 }
             }
@@ -723,7 +723,7 @@ public class DF_Lobby_Skill : MonoBehaviour
         }
     }
 
-    int GetNeedPassiveUpgradeHeroLeve(int iPassive)
+    int GetNeedPassiveUpgradeHeroLevel(int iPassive)
     {
         int iResult = 100;
 

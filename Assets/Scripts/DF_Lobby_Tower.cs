@@ -62,7 +62,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     int m_iIceTowerPoint;
     int m_iThunderTowerPoint;
 
-    int m_iCurSelTowr;
+    int m_iCurSelTower;
     
     public int m_iDamage;
     public int m_iSpeed;
@@ -148,7 +148,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             m_iIceTowerPoint = m_MyMain.m_MyDB.GetTowerPoint("Ice");
             m_iThunderTowerPoint = m_MyMain.m_MyDB.GetTowerPoint("Thunder");
             SetCurTowerStat();
-            SetViewTower(m_iCurSelTowr);
+            SetViewTower(m_iCurSelTower);
             SetAddonState();
         }
     }
@@ -273,7 +273,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
         if (iGrade == 0)
             iGrade = 1;
 
-        int TowerCode = m_iCurSelTowr * 5 + iGrade - 1;
+        int TowerCode = m_iCurSelTower * 5 + iGrade - 1;
         m_CurViewTower = Instantiate(TowerList[TowerCode]) as GameObject;
         m_CurViewTower.transform.parent = transform;
 
@@ -304,16 +304,16 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         if (GUI.Button(new Rect(400, 150, 142, 108), "", ArrowTowerList[iGradeFix]))
         {
-            if (m_iCurSelTowr != 0 && !m_MyMain.m_bTutorial)
+            if (m_iCurSelTower != 0 && !m_MyMain.m_bTutorial)
             {
                 m_MyMain.MySnd.OnClick();
                 SaveCurTowerStat();
-                m_iCurSelTowr = 0;
+                m_iCurSelTower = 0;
                 SetCurTowerStat();
-                SetViewTower(m_iCurSelTowr);
+                SetViewTower(m_iCurSelTower);
             }
         }
-        if (m_iCurSelTowr == 0)
+        if (m_iCurSelTower == 0)
             GUI.DrawTexture(new Rect(400,220,133,34), TowerNameList2[0] );
         else
             GUI.DrawTexture(new Rect(400, 220, 133, 34), TowerNameList1[0]);
@@ -330,16 +330,16 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         if (GUI.Button(new Rect(540, 148, 161, 110), "", BombTowerList[iGradeFix]))
         {
-            if (m_iCurSelTowr != 1 && !m_MyMain.m_bTutorial)
+            if (m_iCurSelTower != 1 && !m_MyMain.m_bTutorial)
             {
                 m_MyMain.MySnd.OnClick();
                 SaveCurTowerStat();
-                m_iCurSelTowr = 1;
+                m_iCurSelTower = 1;
                 SetCurTowerStat();
-                SetViewTower(m_iCurSelTowr);
+                SetViewTower(m_iCurSelTower);
             }
         }
-        if (m_iCurSelTowr == 1)
+        if (m_iCurSelTower == 1)
             GUI.DrawTexture(new Rect(540, 220, 133, 34), TowerNameList2[1]);
         else
             GUI.DrawTexture(new Rect(540, 220, 133, 34), TowerNameList1[1]);
@@ -356,17 +356,17 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         if (GUI.Button(new Rect(680, 125, 128, 150), "", IceTowerList[iGradeFix]))
         {
-            if (m_iCurSelTowr != 2 && !m_MyMain.m_bTutorial)
+            if (m_iCurSelTower != 2 && !m_MyMain.m_bTutorial)
             {
 
                 m_MyMain.MySnd.OnClick();
                 SaveCurTowerStat();
-                m_iCurSelTowr = 2;
+                m_iCurSelTower = 2;
                 SetCurTowerStat();
-                SetViewTower(m_iCurSelTowr);
+                SetViewTower(m_iCurSelTower);
             }
         }
-        if (m_iCurSelTowr == 2)
+        if (m_iCurSelTower == 2)
             GUI.DrawTexture(new Rect(680, 220, 133, 34), TowerNameList2[2]);
         else
             GUI.DrawTexture(new Rect(680, 220, 133, 34), TowerNameList1[2]);
@@ -383,16 +383,16 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         if (GUI.Button(new Rect(820, 133, 139, 135), "", ThunderTowerList[iGradeFix]))
         {
-            if (m_iCurSelTowr != 3 && !m_MyMain.m_bTutorial)
+            if (m_iCurSelTower != 3 && !m_MyMain.m_bTutorial)
             {
                 m_MyMain.MySnd.OnClick();
                 SaveCurTowerStat();
-                m_iCurSelTowr = 3;
+                m_iCurSelTower = 3;
                 SetCurTowerStat();
-                SetViewTower(m_iCurSelTowr);
+                SetViewTower(m_iCurSelTower);
             }
         }
-        if (m_iCurSelTowr == 3)
+        if (m_iCurSelTower == 3)
             GUI.DrawTexture(new Rect(820, 220, 133, 34), TowerNameList2[3]);
         else
             GUI.DrawTexture(new Rect(820, 220, 133, 34), TowerNameList1[3]);
@@ -502,7 +502,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void SaveCurTowerStat()
     {
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_MyMain.m_MyDB.SetTowerStat("Arrow", "Damage", m_iDamage);
@@ -532,7 +532,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void SetCurTowerStat()
     {
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iOrgDamage = m_iDamage = m_MyMain.m_MyDB.GetTowerStat("Arrow", "Damage");
@@ -561,7 +561,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
         if (m_iDamage >= 10)
             return;
 
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint -= GetCurTowerNeedPoint(m_iDamage);
@@ -585,7 +585,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         m_iDamage--;
 
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint += GetCurTowerNeedPoint(m_iDamage);
@@ -606,7 +606,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
         if (m_iSpeed >= 10)
             return;
 
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint -= GetCurTowerNeedPoint(m_iSpeed);
@@ -629,7 +629,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             return;
 
         m_iSpeed--;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint += GetCurTowerNeedPoint(m_iSpeed);
@@ -650,7 +650,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
         if (m_iRange >= 10)
             return;
 
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint -= GetCurTowerNeedPoint(m_iRange);
@@ -674,7 +674,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
 
         m_iRange--;
 
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 m_iArrowTowerPoint += GetCurTowerNeedPoint(m_iRange);
@@ -693,7 +693,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     int GetCurTowerLeftPoint()
     {
         int iLeftPoint = 0;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 iLeftPoint = m_iArrowTowerPoint;
@@ -716,7 +716,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             iCurGrade = 9;
 
         int iNeedPoint = 100;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 iNeedPoint = Arrow_Upgrade_NeedPoint[iCurGrade];
@@ -735,10 +735,10 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void SelectTowerInfoView()
     {
-        if (m_iCurSelTowr >= 0 && m_bDataload)
+        if (m_iCurSelTower >= 0 && m_bDataload)
         {
             int ifix = 20;
-            if (GetTowerGrade(m_iCurSelTowr) == 0)
+            if (GetTowerGrade(m_iCurSelTower) == 0)
             {
                 if (CheckUpgradeble() == true)
                 {
@@ -748,8 +748,8 @@ public class DF_Lobby_Tower : MonoBehaviour {
                         {
                             m_MyMain.m_iMyGold -= GetCurTowerUpgradeNeedGold();
                             m_MyMain.m_MyDB.SaveGold(m_MyMain.m_iMyGold);
-                            UpgradeTower(m_iCurSelTowr);
-                            SetViewTower(m_iCurSelTowr);
+                            UpgradeTower(m_iCurSelTower);
+                            SetViewTower(m_iCurSelTower);
                         }
                         else
                             m_MyMain.OnInAppPurches();
@@ -758,7 +758,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
                 else
                     GUI.Label(new Rect(80 + ifix + 30, 550, 200, 61), strNeedUnlockLevel + GetNeedHeroLevel(), m_MyFont2);
             }
-            else if (GetTowerGrade(m_iCurSelTowr) < 5)
+            else if (GetTowerGrade(m_iCurSelTower) < 5)
             {
                 if (CheckUpgradeble() == true)
                 {
@@ -768,8 +768,8 @@ public class DF_Lobby_Tower : MonoBehaviour {
                         {
                             m_MyMain.m_iMyGold -= GetCurTowerUpgradeNeedGold();
                             m_MyMain.m_MyDB.SaveGold(m_MyMain.m_iMyGold);
-                            UpgradeTower(m_iCurSelTowr);
-                            SetViewTower(m_iCurSelTowr);
+                            UpgradeTower(m_iCurSelTower);
+                            SetViewTower(m_iCurSelTower);
                         }
                         else
                             m_MyMain.OnInAppPurches();
@@ -778,19 +778,19 @@ public class DF_Lobby_Tower : MonoBehaviour {
                 else
                     GUI.Label(new Rect(80 + ifix + 30, 550, 200, 61), strNeedHeroLevel + GetNeedHeroLevel(), m_MyFont2);
             }
-            else if (GetTowerGrade(m_iCurSelTowr) == 5)
+            else if (GetTowerGrade(m_iCurSelTower) == 5)
             {
                 DrawAddOn();
             }
 
 
-            if (GetTowerGrade(m_iCurSelTowr) < 5 && CheckUpgradeble() == true)
+            if (GetTowerGrade(m_iCurSelTower) < 5 && CheckUpgradeble() == true)
             {
                 GUI.DrawTexture(new Rect(40, 480, 299, 58), NeedIcon);
                 DrawGold(280,490,GetCurTowerUpgradeNeedGold());
             }
         }
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 if (m_iArrowGrade > 0)
@@ -852,7 +852,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     }
     void DrawAddOn()
     {
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 if (ArrowAddonList[0] == 0)
@@ -1083,7 +1083,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     bool CheckUpgradeble()
     {
         bool bCheck = false;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 if (m_MyMain.m_MyDB.GetHeroLevel() >= Arrow_Upgrade_NeedHerolevel[m_iArrowGrade])
@@ -1107,7 +1107,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     int GetNeedHeroLevel()
     {
         int iHeroLevel = 0;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 iHeroLevel = Arrow_Upgrade_NeedHerolevel[m_iArrowGrade];
@@ -1127,7 +1127,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
     int GetCurTowerUpgradeNeedGold()
     {
         int iNeedGold = 9999999;
-        switch (m_iCurSelTowr)
+        switch (m_iCurSelTower)
         {
             case 0:
                 iNeedGold = Arrow_Upgrade_NeedGold[m_iArrowGrade];

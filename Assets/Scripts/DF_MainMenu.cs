@@ -134,7 +134,7 @@ public class DF_MainMenu : MonoBehaviour {
 			MySndSource.PlayOneShot(ClickSound);
 			
 			//타이틀로 가는 구문
-			GameObject tmpLoading = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("Start");
 		}
 		
@@ -143,7 +143,7 @@ public class DF_MainMenu : MonoBehaviour {
 			MySndSource.PlayOneShot(ClickSound);
 			
 			//뱆틀 고르는 구문
-			GameObject tmpLoading = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_SelectStage");
 			
 		}

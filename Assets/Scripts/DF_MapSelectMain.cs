@@ -131,7 +131,7 @@ public class DF_MapSelectMain : MonoBehaviour {
 				if(m_MyDB.iStartStageNum == 0){
 					m_MyDB.iStartStageNum = m_iCurSelectMap;
 				}
-				GameObject tmpLoading = Instantiate(Loading) as GameObject;
+				Instantiate(Loading);
 				Application.LoadLevelAsync("Stage");
 			}
 		}
@@ -141,7 +141,7 @@ public class DF_MapSelectMain : MonoBehaviour {
 		
 		// 전 단계
 		if(GUI.Button(new Rect(Screen.width - (200 * fUIScaleW), Screen.height - (50 * fUIScaleH), 85 * fUIScaleW, 41 * fUIScaleH), "", this.m_btnPrev)){
-			GameObject tmpLoading = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_TowerShop");
 		}
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class DF_MinimapPos : MonoBehaviour 
 {
 	public Texture m_tMini;
-	private Vector2 m_vPosotion;
+	private Vector2 m_vPosition;
 	
 	public int iWidth = 6;
 	public int iHeight = 6;
@@ -21,8 +21,8 @@ public class DF_MinimapPos : MonoBehaviour
 	}
 	
 	void Update () {
-		m_vPosotion.x = transform.position.x + 12.0f;
-		m_vPosotion.y = 16 - (transform.position.z + 8);
+		m_vPosition.x = transform.position.x + 12.0f;
+		m_vPosition.y = 16 - (transform.position.z + 8);
 	}
 	
 	void OnGUI()
@@ -32,9 +32,9 @@ public class DF_MinimapPos : MonoBehaviour
 		float refHeight = 640f;
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / refWidth, Screen.height / refHeight, 1));
 
-		if(m_vPosotion.x > 0)
-		GUI.DrawTexture( new Rect((732-iWidth/2) + fX*m_vPosotion.x, 
-										(12-iHeight/2) + fY*m_vPosotion.y,
+		if(m_vPosition.x > 0)
+		GUI.DrawTexture( new Rect((732-iWidth/2) + fX*m_vPosition.x, 
+										(12-iHeight/2) + fY*m_vPosition.y,
 										iWidth, iHeight), m_tMini);
 	}
 }

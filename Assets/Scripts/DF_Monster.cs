@@ -157,8 +157,8 @@ public class DF_Monster : MonoBehaviour
 
     public void SetIncrease(float Hp, float Gold, float Speed, float Drop)
     {
-        m_iOrgHealth = m_iHealth = (int)((float)m_iHealth * Hp);
-        m_iPrice = (int)((float)m_iPrice * Gold);
+        m_iOrgHealth = m_iHealth = (int)(m_iHealth * Hp);
+        m_iPrice = (int)(m_iPrice * Gold);
         m_fSpeed *= Speed;
         m_fItemDropProb *= Drop;
     }
@@ -261,7 +261,7 @@ public class DF_Monster : MonoBehaviour
         Debug.Log("Invador num[" + m_iCurPath + "] " + "Princess num[" + iNum + "]");
         int iNumber = iNum - m_iCurPath;
 
-        return 2.0f - m_fDist + ((float)iNumber) * 2.0f;
+        return 2.0f - m_fDist + iNumber * 2.0f;
     }
 
     public void SetPathManager(DF_PathManager PathMng)
@@ -341,7 +341,6 @@ public class DF_Monster : MonoBehaviour
         m_MySndMng = GameObject.Find("SoundManager").GetComponent<DF_SoundManager>();
         m_MyHero = GameObject.Find("Hero").GetComponent<DF_HeroCtrl>();
 
-        Vector3 vSetPos2 = m_MyPath.GetPosition(m_iCurPath);
         m_MySpriteCtrl.SetHeight(m_fHeight);
 
         m_vTarget = m_MyPath.GetPosition(m_iCurPath + m_iMoveDir);
@@ -596,7 +595,7 @@ public class DF_Monster : MonoBehaviour
             UIPos.y = UIPos.y + fUI_Height;
 
             GUI.DrawTexture(new Rect(UIPos.x - 15.0f, Screen.height - UIPos.y - 30, 30, 6), m_tHealthBG);
-            GUI.DrawTexture(new Rect(UIPos.x - 15.0f, Screen.height - UIPos.y - 30, 30 * ((float)m_iHealth / (float)m_iOrgHealth), 6), m_tHealth);
+            GUI.DrawTexture(new Rect(UIPos.x - 15.0f, Screen.height - UIPos.y - 30, 30 * ((float)m_iHealth / m_iOrgHealth), 6), m_tHealth);
         }
     }
 
@@ -762,7 +761,7 @@ public class DF_Monster : MonoBehaviour
             }
             else
             {
-                iDamage = (int)((float)iDamage * ((((float)100 - m_fCrouchingDefenseRate) /100)));
+                iDamage = (int)(iDamage * ((100 - m_fCrouchingDefenseRate) / 100));
             }
         }
 
@@ -829,11 +828,11 @@ public class DF_Monster : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("DF_Boost_State") == 1)
                 {
-                    m_MyUI.m_iMyGold += (int)((float)m_iPrice * m_MyHero.m_fGoldIncrease) * 5;
+                    m_MyUI.m_iMyGold += (int)(m_iPrice * m_MyHero.m_fGoldIncrease) * 5;
                 }
                 else
                 {
-                    m_MyUI.m_iMyGold += (int)((float)m_iPrice * m_MyHero.m_fGoldIncrease);
+                    m_MyUI.m_iMyGold += (int)(m_iPrice * m_MyHero.m_fGoldIncrease);
                 }
                 m_MyUI.m_iMyScore += m_iScore;
                 m_iPrice = 0;
@@ -860,8 +859,8 @@ public class DF_Monster : MonoBehaviour
                     }
 
                     transform.parent.GetComponent<DF_InvadorListManager>().m_iTotalCount += SplitCount;
-                    GameObject SplitEffectt = Instantiate(m_MyDB.Eff_Split) as GameObject;
-                    SplitEffectt.transform.position = transform.position;
+                    GameObject SplitEffect = Instantiate(m_MyDB.Eff_Split) as GameObject;
+                    SplitEffect.transform.position = transform.position;
                 }
 
                 Destroy(this.gameObject);
@@ -884,7 +883,6 @@ public class DF_Monster : MonoBehaviour
                     Debug.Log("Err No DB");
                 }
 
-                int iTmp = iKey % 10;
                 int iNum = iKey / 10;
 
                 Debug.Log(iNum);

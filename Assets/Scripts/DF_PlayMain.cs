@@ -88,8 +88,8 @@ public class DF_PlayMain : MonoBehaviour {
 	bool m_bMouseDown = false;
 	// Init Fuction-----------------------------------------
 	void Start () {
-		fUIScaleW = (float)Screen.width / (float)960;
-		fUIScaleH = (float)Screen.height / (float)640;
+		fUIScaleW = Screen.width / 960f;
+		fUIScaleH = Screen.height / 640f;
 		
 		if(Screen.width == 960 && Screen.height == 640){
 			fUIScale = 2.0f;
@@ -136,7 +136,7 @@ public class DF_PlayMain : MonoBehaviour {
 	}
 	// Process--------------------------------------------
 		
-	bool TowerUICehck(){
+	bool TowerUICheck(){
 		// Touch on tower UI check
 		if(m_bTowerCreateUI){
 			Vector2 RayPos = (Vector2)Input.mousePosition;
@@ -197,7 +197,7 @@ public class DF_PlayMain : MonoBehaviour {
         {
             if (bMouseDown)
             {
-				if(!TowerUICehck()){
+				if(!TowerUICheck()){
 					rayMouse = m_goMyCarmera.camera.ScreenPointToRay (Input.mousePosition);
                 	if(Physics.Raycast(rayMouse, out hit, 1000.0f, Pickmask.value))
                 	{

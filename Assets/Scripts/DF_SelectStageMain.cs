@@ -201,9 +201,9 @@ public class DF_SelectStageMain : MonoBehaviour
 	
 	void OnGUI()
 	{
-		float majW = 960;
-		float majH = 640;
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(Screen.width/majW,Screen.height/majH,1)); 
+		float fWidth = 960;
+		float fHeight = 640;
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(Screen.width/fWidth,Screen.height/fHeight,1)); 
 		
 		GUI.depth = 2;
 		
@@ -219,13 +219,13 @@ public class DF_SelectStageMain : MonoBehaviour
 		
 		if (GUI.Button (new Rect (550, 550, 173, 82) , "" , btnPrev ) ) 
 		{
-			var obj = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_New_Lobby");
 		}
 		
 		if (GUI.Button (new Rect (730, 550, 173, 82) , "" , btnStart ) ) 
 		{
-			var obj = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("Stage");
 		}
 	}
@@ -240,14 +240,14 @@ public class DF_SelectStageMain : MonoBehaviour
 		int iTemp = m_iCurSelectMap % 100;
 		int iNumCount = 0;
 		
-		int trash = 1;
+		int iMul = 1;
 		for(;;)
 		{
-			if(iTemp < trash)
+			if(iTemp < iMul)
 				break;
 			
 			iNumCount++;
-			trash *= 10;
+			iMul *= 10;
 		}
 		
 		if(iNumCount == 0)

@@ -26,7 +26,7 @@ public class DF_ShopInventory : MonoBehaviour
 	public GUIStyle m_btnPrev;
 	public GUIStyle m_btnNext;
 	
-	string m_InventoyTap = "Weapon";
+	string m_InventoryTap = "Weapon";
 	string m_ShopTap = "Weapon";
 	
 	// 해상도 스케일 조절을 위해
@@ -145,7 +145,7 @@ public class DF_ShopInventory : MonoBehaviour
 	
 	void OnGUI()
 	{
-		this.DrawEqup();
+		this.DrawEquip();
 		
 		this.DrawInventory();
 		
@@ -154,18 +154,18 @@ public class DF_ShopInventory : MonoBehaviour
 		GUI.Box(new Rect(Screen.width - 210 * fUIScaleW, Screen.height - 100 * fUIScaleH, 200 * fUIScaleW, 24 * fUIScaleH), "Gold: " + m_iMyGold);
 		if (GUI.Button (new Rect (Screen.width - 110 * fUIScaleW, Screen.height - 50 * fUIScaleH, 85 * fUIScaleW, 41 * fUIScaleH) , "" , m_btnNext ) ) 
 		{
-			var obj = Object.Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_TowerShop");
 		}
 		
 		if (GUI.Button (new Rect (Screen.width - 200 * fUIScaleW, Screen.height - 50 * fUIScaleH, 85 * fUIScaleW, 41 * fUIScaleH) , "" , m_btnPrev ) ) 
 		{
-			var obj = Object.Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("DF_Lobby");
 		}
 	}
 	
-	void DrawEqup()
+	void DrawEquip()
 	{
 		int iBasePosY = (int)(216 * fUIScaleH);
 		GUI.Box(new Rect(10 * fUIScaleW,iBasePosY ,211 * fUIScaleW, 32 * fUIScaleH), m_HeroName + " (Level "+ m_iHeroLevel +" Knight)");
@@ -186,34 +186,34 @@ public class DF_ShopInventory : MonoBehaviour
 		int iBasePosY = (int)(110 * fUIScaleH);
 		GUI.Box(new Rect(10 * fUIScaleW, iBasePosY, 100 * fUIScaleW, 32 * fUIScaleH), "Inventory");
 		
-		if(m_InventoyTap == "Weapon")
+		if(m_InventoryTap == "Weapon")
 		{
 			GUI.Box(new Rect(112 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Weapon");
 		}
 		else if (GUI.Button (new Rect (112 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Weapon")) 
 		{
-			m_InventoyTap = "Weapon";
-			m_MyInventory.SetItemList(m_InventoyTap);
+			m_InventoryTap = "Weapon";
+			m_MyInventory.SetItemList(m_InventoryTap);
 		}
 		
-		if(m_InventoyTap == "Shoes")
+		if(m_InventoryTap == "Shoes")
 		{
 			GUI.Box(new Rect(184 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Shoes");
 		}
 		else if (GUI.Button (new Rect (184 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Shoes")) 
 		{
-			m_InventoyTap = "Shoes";
-			m_MyInventory.SetItemList(m_InventoyTap);
+			m_InventoryTap = "Shoes";
+			m_MyInventory.SetItemList(m_InventoryTap);
 		}
 		
-		if(m_InventoyTap == "Ring")
+		if(m_InventoryTap == "Ring")
 		{
 			GUI.Box(new Rect(256 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Ring");
 		}
 		else if (GUI.Button (new Rect (256 * fUIScaleW, iBasePosY, 70 * fUIScaleW, 32 * fUIScaleH), "Ring")) 
 		{
-			m_InventoyTap = "Ring";
-			m_MyInventory.SetItemList(m_InventoyTap);
+			m_InventoryTap = "Ring";
+			m_MyInventory.SetItemList(m_InventoryTap);
 		}		
 	}
 	void DrawShop()
@@ -256,10 +256,10 @@ public class DF_ShopInventory : MonoBehaviour
 	// 인벤토리 탭 체인지 하는 부분. 아이템 업데이트 입히는 것은 인벤토리에서 구현함.
 	public void ChangeInventoryTab(string Category)
 	{
-		if(m_InventoyTap != Category)
+		if(m_InventoryTap != Category)
 		{
 			// 인벤토리 탭이 다르니까 바꿔줌. 인벤토리 리스트 받아오는건 Inspector의 인벤토리매니저에서 따로 함.
-			m_InventoyTap = Category;
+			m_InventoryTap = Category;
 		}
 	}
 	

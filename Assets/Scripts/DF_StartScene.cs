@@ -85,7 +85,7 @@ private string debugPrint;
 	void InitDataBase() {
 		GameObject obj = GameObject.Find("DF_DataBase");
 		if( obj != null ) {
-			m_MyDB = (DF_DataBase)obj.GetComponent<DF_DataBase>();
+			m_MyDB = obj.GetComponent<DF_DataBase>();
 			m_iFirstJoin = m_MyDB.GetFirstJoin();
 			m_iCurSoundState = PlayerPrefs.GetInt("DF_Music");
 			if( m_iCurSoundState == 1 ) {
@@ -192,7 +192,7 @@ private string debugPrint;
 		
 				
 		if( m_bHeroNameSelectView ) {
-			DrawHeroNameSeletView();
+			DrawHeroNameSelectView();
 		}
 		
 		if( m_bOption ) {
@@ -210,7 +210,7 @@ private string debugPrint;
 	}
 	
 	
-	void DrawHeroNameSeletView() {
+	void DrawHeroNameSelectView() {
 		GUI.DrawTexture(new Rect(50,100,569,268), m_NameBG);
 		GUI.DrawTexture(new Rect(50,100,569,268), m_NameBG2);		
 		
@@ -255,7 +255,7 @@ private string debugPrint;
 			
 			GameObject obj = GameObject.Find("DF_DataBase");
 			if( obj != null ) {
-				DF_DataBase temp = (DF_DataBase)obj.GetComponent<DF_DataBase>();
+				DF_DataBase temp = obj.GetComponent<DF_DataBase>();
 				temp.ResetLog();	
 				
 				temp.InitDB();

@@ -137,7 +137,7 @@ public class DF_StatScene : MonoBehaviour {
 		float width = 960.0f;
 		float height = 640.0f;
 
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3((float)Screen.width/width, (float)Screen.height/height, 1.0f));
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width/width, Screen.height/height, 1.0f));
 
 		DrawStat();
 		GUI.DrawTexture(new Rect(33 * fUIScaleW, 370 * fUIScaleH, 894 * fUIScaleW, 6 * fUIScaleH), m_tCategoryLine);

@@ -31,7 +31,7 @@ public class DF_Story_Menu : MonoBehaviour {
 		
 		if(GUI.Button(new Rect(10, 10, 123, 62), "", btnTitle)){
 			//제목 화면으로 이동
-			GameObject tmpLoading = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync("Start");
 		}
 		

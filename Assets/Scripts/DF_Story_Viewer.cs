@@ -50,12 +50,12 @@ public class DF_Story_Viewer : MonoBehaviour {
 		}
 		else
 		{
-			ChangPic(m_iChangeType);
+			ChangePic(m_iChangeType);
 		}
 		
 	}
 	
-	void ChangPic(int iType)
+	void ChangePic(int iType)
 	{
 		switch(iType)
 		{

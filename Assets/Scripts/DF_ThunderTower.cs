@@ -201,7 +201,7 @@ public class DF_ThunderTower : MonoBehaviour {
 			}
 			
 			//Remove Target
-			if(TargetReaveCheck(Other.transform)) {
+			if(TargetExistCheck(Other.transform)) {
 				FindMyNewTarget();
 			}
 		}
@@ -217,7 +217,7 @@ public class DF_ThunderTower : MonoBehaviour {
 		return false;
 	}
 	
-	bool TargetReaveCheck(Transform tr) {
+	bool TargetExistCheck(Transform tr) {
 		for(int ii=0;ii<m_iMaxTarget;ii++) {
 			if(m_goMyTarget[ii]!=null && m_goMyTarget[ii].transform == tr) {
 				m_goMyTarget[ii] = null;	

@@ -173,12 +173,12 @@ public class DF_TowerShop : MonoBehaviour
 		
 		if (GUI.Button (new Rect(Screen.width-200 * fUIScaleW, Screen.height-50 * fUIScaleH, 85 * fUIScaleW, 41 * fUIScaleH), string.Empty, m_btnPrev))
 		{
-			GameObject obj = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync ("DF_Shop");
 		}
 		if (GUI.Button (new Rect(Screen.width-110 * fUIScaleW, Screen.height-50 * fUIScaleH,85 * fUIScaleW, 41 * fUIScaleH), string.Empty, m_btnNext))
 		{
-			GameObject obj = Instantiate(Loading) as GameObject;
+			Instantiate(Loading);
 			Application.LoadLevelAsync ("DF_MapSelect");
 		}				
 	}

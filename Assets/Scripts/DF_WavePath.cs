@@ -61,8 +61,7 @@ public class DF_WavePath : MonoBehaviour {
 				if( iMonCode >= 0 )
 				{
 				string MonType = "New Unit/Invader" + iMonCode;
-				GameObject Monster = null;
-				Monster = Instantiate( Resources.Load( MonType ) ) as GameObject;
+				GameObject Monster = Instantiate( Resources.Load( MonType ) ) as GameObject;
 				
 				Monster.transform.parent = m_InvadorList.transform;
 				Monster.name = "Invador";

@@ -10,7 +10,7 @@ public class ListManager : MonoBehaviour {
 	void Update () {
 	}
 
-	void Reflash( ){
+	void Refresh( ){
 		m_MyList = GetComponentsInChildren<TestObject>( ) ;
 		m_iCount = 0 ;
 
@@ -21,7 +21,7 @@ public class ListManager : MonoBehaviour {
 
 	public void ListUpdate( int iCount ){
 		if( iCount == 1 ){
-			Reflash( ) ;
+			Refresh( ) ;
 		}
 
 		if( iCount == -1 ){

@@ -92,7 +92,7 @@ public class TestPlayUI : MonoBehaviour
 	//AutoClear관련 패치  Wave 전부 클리어시 5초후 로딩창으로 전환한다. 
 	public bool		m_bClearStage = false;
 	float			m_fClearWaitTime = 0;
-	bool			m_bSoundPaly = false;
+	bool			m_bSoundPlay = false;
 	bool			m_bLoad = false;
 	
 	//StageNum
@@ -139,8 +139,8 @@ public class TestPlayUI : MonoBehaviour
 		GameObject GoEnemyWaveManagerObj = GameObject.Find("InvadorList");
 		m_MyInvadorMananger = GoEnemyWaveManagerObj.GetComponent<DF_InvadorListManager>();
 		
-		GameObject GoTileMananger = GameObject.Find("TileList");
-		m_MyTileMananger = GoTileMananger.GetComponent<DF_TileManager>();
+		GameObject GoTileManager = GameObject.Find("TileList");
+		m_MyTileMananger = GoTileManager.GetComponent<DF_TileManager>();
 		
 		GameObject GoTowerList = GameObject.Find("TowerList");
 		m_MyTowerListMananger = GoTowerList.GetComponent<DF_TowerListManager>();
@@ -320,7 +320,7 @@ public class TestPlayUI : MonoBehaviour
 				int icTemp = (m_MyStageNum % 100) + (m_MyStageNum / 100 -1)*15;
 				m_MyDB.CodeLog("stage"+icTemp.ToString()+"clear");
 				
-				GameObject GoLoadingImg = Instantiate(LoadingImg) as GameObject;
+				Instantiate(LoadingImg);
 				
 				//CG 보여주기
 				if((m_MyStageNum%100) == 15)
@@ -762,11 +762,11 @@ public class TestPlayUI : MonoBehaviour
 		//게임오버
 		if(m_bGameOver)
 		{
-			if(!m_bSoundPaly)
+			if(!m_bSoundPlay)
 			{
 				m_MySound.StopBGM();
 				m_MySound.PlaySound("StageFailed");
-				m_bSoundPaly = true;
+				m_bSoundPlay = true;
 			}
 			
 			GUI.DrawTexture(new Rect(0,0,960,640), FailedBG);					//960 640
@@ -775,11 +775,11 @@ public class TestPlayUI : MonoBehaviour
 		
 		if(m_bClearStage)
 		{
-			if(!m_bSoundPaly)
+			if(!m_bSoundPlay)
 			{
 				m_MySound.StopBGM();
 				m_MySound.PlaySound("StageClear");
-				m_bSoundPaly = true;
+				m_bSoundPlay = true;
 				//StarRating   3~1
 				if(!m_bPrincessHijacking)
 					m_iStarCount++;
