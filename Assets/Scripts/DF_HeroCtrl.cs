@@ -132,7 +132,7 @@ public class DF_HeroCtrl : MonoBehaviour
 
 	bool m_bFear = false;
 	float m_fFearKeepTime = 0.0f;
-	float m_fFearMoveTime = 0.3f;
+	float m_fFearMoveTime = FEARMOVETIME;
 
 	bool m_bSturn = false;
 	float m_fSturnKeepTime = 0.0f;

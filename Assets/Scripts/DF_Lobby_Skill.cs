@@ -727,7 +727,7 @@ public class DF_Lobby_Skill : MonoBehaviour
     {
         int iResult = 100;
 
-        if (m_PassiveSkillLevelList[iPassive] == 7)
+        if (m_PassiveSkillLevelList[iPassive] == MAX_SKILL_LEVEL)
         {
             return iResult;
         }
