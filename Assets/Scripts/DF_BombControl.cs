@@ -53,7 +53,7 @@ public class DF_BombControl : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider Other) {
 		
-		OnExplore();
+		OnExplode();
 		HitSoundPlay();
 	}
 	
@@ -65,7 +65,7 @@ public class DF_BombControl : MonoBehaviour {
 		m_bMove = true;
 	}
 	
-	public void OnExplore() {
+	public void OnExplode() {
 		
 		if(m_goMyTarget!=null) {
 			GameObject go;

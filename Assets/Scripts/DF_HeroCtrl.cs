@@ -11,7 +11,7 @@ public class DF_HeroCtrl : MonoBehaviour
 	public GameObject BurnEffect;
 	public GameObject FearEffect;
 	public GameObject SturnEffect;
-	GameObject m_MyDebufEffect = null;
+	GameObject m_MyDebuffEffect = null;
 	float m_fRotSpeed = 640.0f;
 	float m_fCurAttackDelay = 3.0f;
 	float m_fAttackDelay = 3.0f;
@@ -793,7 +793,7 @@ public class DF_HeroCtrl : MonoBehaviour
 				m_fFearKeepTime = 0.0f;
 				m_fFearMoveTime = FEARMOVETIME;
 
-				Destroy(m_MyDebufEffect);
+				Destroy(m_MyDebuffEffect);
 				if (!m_bDrag)
 				{
 					m_MyState = "Stop";
@@ -809,7 +809,7 @@ public class DF_HeroCtrl : MonoBehaviour
 				m_bSturn = false;
 				m_fSturnKeepTime = 0.0f;
 
-				Destroy(m_MyDebufEffect);
+				Destroy(m_MyDebuffEffect);
 			}
 		}
 
@@ -914,7 +914,7 @@ public class DF_HeroCtrl : MonoBehaviour
 				Vector3 vPos = m_MyTransform.position;
 				vPos.y = m_goMyTarget.transform.position.y;
 				Vector3 vDir = m_goMyTarget.transform.position - vPos;
-				ExaminRotate(vDir);
+				ExamineRotate(vDir);
 				m_vForward = vDir;
 			}
 		}
@@ -964,7 +964,7 @@ public class DF_HeroCtrl : MonoBehaviour
 					vPos.y = m_goMyTarget.transform.position.y;
 					Vector3 vDir = m_goMyTarget.transform.position - vPos;
 					vDir.Normalize();
-					ExaminRotate(vDir);
+					ExamineRotate(vDir);
 					m_vForward = vDir;
 				}
 				
@@ -1264,7 +1264,7 @@ public class DF_HeroCtrl : MonoBehaviour
 				m_vForward.z = vDir.z;
 				if (m_UseSkill == "None")
 				{
-					ExaminRotate(m_vForward);
+					ExamineRotate(m_vForward);
 					m_MyHero.animation.CrossFade("Knight01_Run01");
 				}
 				m_MyState = "Moving";
@@ -1324,7 +1324,7 @@ public class DF_HeroCtrl : MonoBehaviour
 					{
 						m_vForward.x = -1.0f;
 						m_vForward.z = 0.0f;
-						ExaminRotate(m_vForward);
+						ExamineRotate(m_vForward);
 						
 						m_MyState = "Moving";
 						m_MyHero.animation.CrossFade("Knight01_Run01");
@@ -1333,7 +1333,7 @@ public class DF_HeroCtrl : MonoBehaviour
 					{
 						m_vForward.x = 1.0f;
 						m_vForward.z = 0.0f;
-						ExaminRotate(m_vForward);
+						ExamineRotate(m_vForward);
 						
 						m_MyState = "Moving";
 						m_MyHero.animation.CrossFade("Knight01_Run01");
@@ -1343,7 +1343,7 @@ public class DF_HeroCtrl : MonoBehaviour
 					{
 						m_vForward.x = 0.0f;
 						m_vForward.z = -1.0f;
-						ExaminRotate(m_vForward);
+						ExamineRotate(m_vForward);
 						
 						m_MyState = "Moving";
 						m_MyHero.animation.CrossFade("Knight01_Run01");
@@ -1352,7 +1352,7 @@ public class DF_HeroCtrl : MonoBehaviour
 					{
 						m_vForward.x = 0.0f;
 						m_vForward.z = 1.0f;
-						ExaminRotate(m_vForward);
+						ExamineRotate(m_vForward);
 						
 						m_MyState = "Moving";
 						m_MyHero.animation.CrossFade("Knight01_Run01");
@@ -1376,7 +1376,7 @@ public class DF_HeroCtrl : MonoBehaviour
 							m_vForward.z = -vDir.y;
 							if (m_UseSkill == "None" || m_UseSkill == "BattleCry")
 							{
-								ExaminRotate(m_vForward);
+								ExamineRotate(m_vForward);
 								m_MyHero.animation.CrossFade("Knight01_Run01");
 							}
 							m_MyState = "Moving";
@@ -1395,7 +1395,7 @@ public class DF_HeroCtrl : MonoBehaviour
 		}
 	}
 	
-	void ExaminRotate(Vector3 vDir)
+	void ExamineRotate(Vector3 vDir)
 	{
 		float fAngle = Vector3.Angle(m_MyHero.transform.forward, vDir);
 		
@@ -1566,12 +1566,12 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_bFear = true;
 		m_fFearKeepTime = fKeepTime;
 
-		Destroy(m_MyDebufEffect);
-		m_MyDebufEffect = (GameObject)Instantiate(FearEffect);
-		m_MyDebufEffect.transform.position = new Vector3(m_MyTransform.position.x,
+		Destroy(m_MyDebuffEffect);
+		m_MyDebuffEffect = (GameObject)Instantiate(FearEffect);
+		m_MyDebuffEffect.transform.position = new Vector3(m_MyTransform.position.x,
 														 m_MyTransform.position.y + 1.8f,
 														 m_MyTransform.position.z);
-		m_MyDebufEffect.transform.parent = m_MyTransform;
+		m_MyDebuffEffect.transform.parent = m_MyTransform;
 	}
 
 	public void OnSturn(float fKeepTime)
@@ -1583,12 +1583,12 @@ public class DF_HeroCtrl : MonoBehaviour
 		m_vForward = new Vector3(0, 0, 0);
 		m_vCtrlBallPos = m_vCtrlBallOrgPos;	
 
-		Destroy(m_MyDebufEffect);
-		m_MyDebufEffect = (GameObject)Instantiate(SturnEffect);
-		m_MyDebufEffect.transform.position = new Vector3(m_MyTransform.position.x,
+		Destroy(m_MyDebuffEffect);
+		m_MyDebuffEffect = (GameObject)Instantiate(SturnEffect);
+		m_MyDebuffEffect.transform.position = new Vector3(m_MyTransform.position.x,
 														 m_MyTransform.position.y + 1.3f,
 														 m_MyTransform.position.z);
-		m_MyDebufEffect.transform.parent = m_MyTransform;
+		m_MyDebuffEffect.transform.parent = m_MyTransform;
 	}
 
 	public void OnEnergyBurn(float fData)

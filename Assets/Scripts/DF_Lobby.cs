@@ -311,20 +311,20 @@ public class DF_Lobby : MonoBehaviour {
 		}
 		
 		GUI.DrawTexture(new Rect(16*fUIScaleW , 154*fUIScaleH , 447*fUIScaleW, 3*fUIScaleH), m_tCategoryLine);
-		string strSkilTitle = "If you want to uprage skill, Selce Skill Icon";
+		string strSkillTitle = "If you want to uprage skill, Selce Skill Icon";
 		
 		switch (m_iSkillSelNum)
 		{
-		case 0:	strSkilTitle = "Aura"; break;
-		case 1:	strSkilTitle = "Morale"; break;
-		case 2:	strSkilTitle = "Greed"; break;
-		case 3:	strSkilTitle = "Wheelwind"; break;
-		case 4:	strSkilTitle = "Hardblow"; break;
-		case 5:	strSkilTitle = "Battlecry"; break;
-		case 6:	strSkilTitle = "Earthshake"; break;
+		case 0:	strSkillTitle = "Aura"; break;
+		case 1:	strSkillTitle = "Morale"; break;
+		case 2:	strSkillTitle = "Greed"; break;
+		case 3:	strSkillTitle = "Wheelwind"; break;
+		case 4:	strSkillTitle = "Hardblow"; break;
+		case 5:	strSkillTitle = "Battlecry"; break;
+		case 6:	strSkillTitle = "Earthshake"; break;
 		}
 		
-		GUI.Label(new Rect(10*fUIScaleW, 156*fUIScaleH, 460*fUIScaleW, 32*fUIScaleH),strSkilTitle);
+		GUI.Label(new Rect(10*fUIScaleW, 156*fUIScaleH, 460*fUIScaleW, 32*fUIScaleH),strSkillTitle);
 		
 		
 		

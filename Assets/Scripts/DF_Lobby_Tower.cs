@@ -740,7 +740,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             int ifix = 20;
             if (GetTowerGrade(m_iCurSelTower) == 0)
             {
-                if (CheckUpgradeble() == true)
+                if (CheckUpgradable() == true)
                 {
                     if (GUI.Button(new Rect(80 + ifix, 550, 191, 61), "", btnUnlock) && !m_MyMain.m_bTutorial)
                     {
@@ -760,7 +760,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             }
             else if (GetTowerGrade(m_iCurSelTower) < 5)
             {
-                if (CheckUpgradeble() == true)
+                if (CheckUpgradable() == true)
                 {
                     if (GUI.Button(new Rect(80f, 550, 191, 61), "", btnUpgrade) && !m_MyMain.m_bTutorial)
                     {
@@ -784,7 +784,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
             }
 
 
-            if (GetTowerGrade(m_iCurSelTower) < 5 && CheckUpgradeble() == true)
+            if (GetTowerGrade(m_iCurSelTower) < 5 && CheckUpgradable() == true)
             {
                 GUI.DrawTexture(new Rect(40, 480, 299, 58), NeedIcon);
                 DrawGold(280,490,GetCurTowerUpgradeNeedGold());
@@ -1080,7 +1080,7 @@ public class DF_Lobby_Tower : MonoBehaviour {
                 break;
         }
     }
-    bool CheckUpgradeble()
+    bool CheckUpgradable()
     {
         bool bCheck = false;
         switch (m_iCurSelTower)

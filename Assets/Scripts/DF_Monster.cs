@@ -28,7 +28,7 @@ public class DF_Monster : MonoBehaviour
     bool m_bCrouchOut = false;
 
     public bool m_bResurrection;
-    bool m_bResurrectionning;
+    bool m_bResurrecting;
     public int m_iResurrectionCount;
     public float m_fResurrectionTime;
     float m_fResurrectionCurTime;
@@ -125,7 +125,7 @@ public class DF_Monster : MonoBehaviour
     GameObject m_goResEff;
     GameObject m_goSpeedyEff;
 
-    float fCurDebufSpeed;
+    float fCurDebuffSpeed;
 
     bool m_bCrouchAble = true;
 
@@ -388,7 +388,7 @@ public class DF_Monster : MonoBehaviour
 
         if (m_MyUI.m_bGameOver == true)
             return;
-        if (m_MyMS == MONSTER_STATE.MS_MOVE && m_bMoveSleep == false && m_bSturn == false && m_bCrouchState == false && m_bResurrectionning == false && m_bWarping == false)
+        if (m_MyMS == MONSTER_STATE.MS_MOVE && m_bMoveSleep == false && m_bSturn == false && m_bCrouchState == false && m_bResurrecting == false && m_bWarping == false)
         {
             PathCheck();
         }
@@ -401,7 +401,7 @@ public class DF_Monster : MonoBehaviour
 
         if (m_MyMS == MONSTER_STATE.MS_MOVE)
         {
-            if (m_bMoveSleep == false && m_bSturn == false && m_bCrouchState == false && m_bResurrectionning == false && m_bWarping == false)
+            if (m_bMoveSleep == false && m_bSturn == false && m_bCrouchState == false && m_bResurrecting == false && m_bWarping == false)
             {
                 if (m_bWarp == true && m_bWarping == false && m_iMoveDir == 1 && m_iCurPath + m_iWarpCount < m_MyPath.GetComponent<DF_PathManager>().m_iMax)
                 {
@@ -492,13 +492,13 @@ public class DF_Monster : MonoBehaviour
                 }
             }
         }
-        if (m_bResurrectionning == true)
+        if (m_bResurrecting == true)
         {
             m_fResurrectionCurTime += Time.deltaTime;
             if (m_fResurrectionCurTime >= m_fResurrectionTime)
             {
                 m_fResurrectionCurTime = 0.0f;
-                m_bResurrectionning = false;
+                m_bResurrecting = false;
                 m_iHealth = m_iOrgHealth;
                 m_iResurrectionCount--;
                 m_MySpriteCtrl.OnShow();
@@ -712,7 +712,7 @@ public class DF_Monster : MonoBehaviour
         }
         if (Other.gameObject.layer == LayerMask.NameToLayer("Bomb"))
         {
-            Other.gameObject.GetComponent<DF_BombControl>().OnExplore();
+            Other.gameObject.GetComponent<DF_BombControl>().OnExplode();
             Other.gameObject.GetComponent<DF_BombControl>().HitSoundPlay();
         }
         if (Other.gameObject.layer == LayerMask.NameToLayer("BombDamage"))
@@ -743,7 +743,7 @@ public class DF_Monster : MonoBehaviour
 
     public void OnDamage(int iDamage, bool bEffect, bool bCritical)
     {
-        if (m_MyUI.m_bGameOver == true || m_bResurrectionning == true)
+        if (m_MyUI.m_bGameOver == true || m_bResurrecting == true)
         {
             return;
         }
@@ -809,12 +809,12 @@ public class DF_Monster : MonoBehaviour
 
         m_iHealth -= iDamage;
 
-        if (m_iHealth <= 0 && m_bResurrectionning == false)
+        if (m_iHealth <= 0 && m_bResurrecting == false)
         {
             if (m_bResurrection == true && m_iResurrectionCount > 0)
             {
                 m_iHealth = 0;
-                m_bResurrectionning = true;
+                m_bResurrecting = true;
                 m_MySpriteCtrl.OnHidden();
                 m_goResEff = Instantiate(m_MyDB.Eff_Res1) as GameObject;
                 m_goResEff.transform.position = transform.position;
@@ -912,7 +912,7 @@ public class DF_Monster : MonoBehaviour
     {
         if (m_bSlow == false)
         {
-            fCurDebufSpeed = fSpeed;
+            fCurDebuffSpeed = fSpeed;
             m_bSlow = true;
             m_fSlowTime = fTime;
 
@@ -922,9 +922,9 @@ public class DF_Monster : MonoBehaviour
         }
         else
         {
-            if (fCurDebufSpeed >= fSpeed)
+            if (fCurDebuffSpeed >= fSpeed)
             {
-                fCurDebufSpeed = fSpeed;
+                fCurDebuffSpeed = fSpeed;
                 m_fSpeed = m_fOrgSpeed * fSpeed;
                 m_fSlowTime = fTime;
             }

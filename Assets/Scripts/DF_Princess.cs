@@ -136,7 +136,7 @@ public class DF_Princess : MonoBehaviour
 		if(m_MyPS == PRINCESS_STATE.PS_HOME)
 		{
 			m_MySndMng.PlaySound("Hijacking");
-			m_MyUI.SteelLife();
+			m_MyUI.StealLife();
 		}
 		
 		m_bFollow = true;

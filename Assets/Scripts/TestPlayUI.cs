@@ -153,7 +153,7 @@ public class TestPlayUI : MonoBehaviour
 		iUsedMp = PlayerPrefs.GetInt("DF_UsedMP");
 	}
 	
-	public void SteelLife()
+	public void StealLife()
 	{
 		if(m_MyDB.GetCurMode()==1)
 			m_iLife--;
